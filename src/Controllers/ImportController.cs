@@ -1,0 +1,44 @@
+using Nop.Services.Security;
+using Nop.Web.Areas.Admin.Controllers;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using OfficeOpenXml.FormulaParsing.ExpressionGraph;
+using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Ixtetia.Models;
+using Nop.Plugin.FenriNia.Ixtetia.Services;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
+{
+    public class ImportController : BaseAdminController
+    {
+        private readonly ICustomerImportService _customerImportService;
+
+        public ImportController(ICustomerImportService customerImportService)
+        {
+            _customerImportService = customerImportService;
+        }
+
+        [HttpGet]
+        public IActionResult ImportSetting()
+        {
+            var model = new ImportSettingsModel();
+            return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/Import/ImportSetting.cshtml", model);
+        }
+
+
+        [HttpPost]
+        public async Task<IActionResult> UploadFile(IFormFile file, ImportSettingsModel settings)
+        {
+            if (file == null || file.Length == 0)
+            {
+                ModelState.AddModelError("File", "Please upload a valid file.");
+                return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/Import/ImportSetting.cshtml", settings);
+            }
+
+
+            await _customerImportService.ImportCustomersAsync(file, settings);
+
+            return RedirectToAction("ImportSetting");
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using FluentMigrator.Builders.Create.Table;
+using Nop.Data.Mapping.Builders;
+using Nop.Plugin.FenriNia.Ixtetia.Domain;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Data;
+
+/// <summary>
+/// No extra mapping is needed; the table uses only the default columns.
+/// </summary>
+public class ElevDoorTypeBuilder : NopEntityBuilder<elev_door_type>
+{
+    public override void MapEntity(CreateTableExpressionBuilder table)
+    {
+        
+    }
+
+}

@@ -1,0 +1,24 @@
+using FluentMigrator.Builders.Create.Table;
+using Nop.Data.Extensions;
+using Nop.Data.Mapping.Builders;
+using Nop.Plugin.FenriNia.Ixtetia.Domain;
+using Nop.Core.Domain.Catalog;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Data;
+
+/// <summary>
+/// Link table between guides and hooks and their products, removed when either side is deleted.
+/// </summary>
+public class ElevGenGuidsAndHookProductBuilder : NopEntityBuilder<elev_gen_guids_and_hook_product>
+{
+    public override void MapEntity(CreateTableExpressionBuilder table)
+    {
+        // No unique key covers the pair, so duplicate links are possible.
+        table.WithColumn("ProductId")
+            .AsInt32()
+            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade)
+            .WithColumn("ElevGenGuidsAndHookId")
+            .AsInt32()
+            .ForeignKey<elev_gen_guids_and_hook>(cascade: System.Data.Rule.Cascade);
+    }
+}

@@ -1,0 +1,17 @@
+using FluentValidation;
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using System.ComponentModel.DataAnnotations;
+using System.Net.Mail;
+using Nop.Web.Framework.Validators;
+using Nop.Core;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin
+{
+    public partial record ElevBankSearchModel : BaseSearchModel
+    {
+        #region Properties
+        #endregion
+    }
+}

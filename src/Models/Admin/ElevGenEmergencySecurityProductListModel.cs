@@ -1,0 +1,13 @@
+using Nop.Web.Framework.Models;
+using System.ComponentModel.DataAnnotations;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin
+{
+    /// <summary>
+    /// Empty record; paging fields and the row list come from BasePagedListModel, typed here to
+    /// emergency and security products.
+    /// </summary>
+    public record ElevGenEmergencySecurityProductListModel : BasePagedListModel<ElevGenEmergencySecurityProductModel>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
+
+/// <summary>
+/// Represents a ElevGenExternalDoor search model
+/// </summary>
+public record ElevGenExternalDoorSearchModel : BaseSearchModel
+{
+    #region Properties
+    /// <summary>
+    /// Free-text filter for the list; BaseSearchModel supplies the paging values.
+    /// </summary>
+    [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.SearchTitle")]
+    public string SearchTitle { get; set; }
+
+    #endregion
+}

@@ -1,0 +1,11 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Web.Framework;
+using Nop.Web.Framework.Models;
+namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
+
+/// <summary>
+/// Represents a quote list model
+/// </summary>
+public record ElevQuoteListModel : BasePagedListModel<ElevQuoteModel>
+{
+}
