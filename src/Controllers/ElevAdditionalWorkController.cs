@@ -16,14 +16,12 @@ using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Controllers;
 using Nop.Core.Domain.Customers;
-using Nop.Services.ExportImport;
 using Nop.Web.Framework.Mvc;
 using Microsoft.AspNetCore.Http;
 
 using Nop.Services.Catalog;
 using Nop.Plugin.FenriNia.Ixtetia;
 using Nop.Web.Areas.Admin.Models.Catalog;
-using Nop.Core.Domain.Shipping;
 
 using Microsoft.AspNetCore.Hosting;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using DevExpress.DataAccess.EntityFrameworkCore;
-using DevExpress.DataAccess.Sql;
 using DevExpress.XtraPrinting;
 using ElevReports;
 using Microsoft.AspNetCore.Http;

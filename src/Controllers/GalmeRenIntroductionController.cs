@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Ixtetia.Factories;
 using Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
 using Nop.Plugin.FenriNia.Ixtetia.Services;
-using Nop.Plugin.FenriNia.Ixtetia.Extensions;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
 using Nop.Services.Localization;
 using Nop.Services.Logging;

@@ -25,7 +25,6 @@ using Nop.Services.Vendors;
 using Nop.Services.Messages;
 using Nop.Services;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
-using Nop.Services.Caching;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Controllers;
 

@@ -2,7 +2,6 @@ using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using OfficeOpenXml.FormulaParsing.ExpressionGraph;
 using System.Threading.Tasks;
 using Nop.Plugin.FenriNia.Ixtetia.Models;
 using Nop.Plugin.FenriNia.Ixtetia.Services;

@@ -18,7 +18,6 @@ using Nop.Core.Domain.Catalog;
 using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
-using Nop.Plugin.FenriNia.Ixtetia.Settings;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Factories
 {

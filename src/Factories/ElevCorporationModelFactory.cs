@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
 using Nop.Core;
-using Nop.Core.Rss;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
 using Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
 using Nop.Plugin.FenriNia.Ixtetia.Services;

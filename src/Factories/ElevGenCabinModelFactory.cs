@@ -129,7 +129,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             // The whole matching set is fetched in one page of int.MaxValue, so PrepareToGridAsync
             // receives every cabin whose title matches and no cabin wall shape filter is applied.
             var elevGenCabins = await _elevGenCabinService.GetAllElevGenCabinsAsync(
-                cabinWallShapeId: 0,
                 title: searchModel.SearchTitle,
                 pageSize: int.MaxValue
             );

@@ -71,7 +71,6 @@ public class ElevMachinePositionModelFactory : IElevMachinePositionModelFactory
 
         //get ElevMachinePositions
         var elevMachinePositiones = await _elevMachinePositionService.GetAllElevMachinePositionsAsync(
-            showFailComm: 0,
             pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
         //prepare grid model

@@ -71,7 +71,6 @@ public class ElevMachineRoomSiteModelFactory : IElevMachineRoomSiteModelFactory
 
         //get ElevMachineRoomSites
         var elevMachineRoomSitees = await _elevMachineRoomSiteService.GetAllElevMachineRoomSitesAsync(
-            showFailComm: 0,
             pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
         //prepare grid model

@@ -9,7 +9,6 @@ using Nop.Plugin.FenriNia.Ixtetia.Services;
 using Nop.Services.Directory;
 using Nop.Services.Security;
 using Nop.Services.Stores;
-using Nop.Services.Tax;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
-using Nop.Plugin.FenriNia.Ixtetia.Infrastructure.Extensions;
 using Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
 using Nop.Plugin.FenriNia.Ixtetia.Services;
 using Nop.Services.Helpers;
@@ -124,9 +123,9 @@ public class ElevReceiptReportModelFactory : IElevReceiptReportModelFactory
         
         // The list is filtered only by contract, title and date range. The client filter is passed
         // as null and the store id as 0.
-        var elevReceiptReports = await _elevReceiptReportService.GetAllElevReceiptReportsAsync(storeId:0,
+        var elevReceiptReports = await _elevReceiptReportService.GetAllElevReceiptReportsAsync(
             contractId: searchModel.SearchContractId,
-            clientId: null,
+            clientId: 0,
             createdFromUtc: startDateValue,
             createdToUtc: endDateValue,
             title: searchModel.SearchTitle,

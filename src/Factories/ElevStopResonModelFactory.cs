@@ -1,7 +1,6 @@
 using Nop.Core;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
 using Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
-using Nop.Plugin.FenriNia.Ixtetia.Models.Elev;
 using Nop.Plugin.FenriNia.Ixtetia.Services;
 using Nop.Services.Catalog;
 using Nop.Services.Common;

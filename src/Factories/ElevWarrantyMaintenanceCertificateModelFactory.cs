@@ -101,12 +101,12 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             var title = searchModel.SearchTitle;
             //get ElevWarrantyMaintenanceCertificate
             var elevWarrantyMaintenanceCertificatees = await _elevWarrantyMaintenanceCertificateService.GetAllElevWarrantyMaintenanceCertificatesAsync(
-                customerId: searchModel.SearchCustomertId == 0 ? null : searchModel.SearchCustomertId,
+                customerId: searchModel.SearchCustomertId,
                 warrantyId: searchModel.SearchWarrantyMaintenanceCertificateNum,
-                elevTypeId: searchModel.SearchElevTypeId == 0 ? null : searchModel.SearchElevTypeId,
+                elevTypeId: searchModel.SearchElevTypeId,
                 startTime: startDateValue,
                 endTime: endDateValue,
-                elevReportId: searchModel.SearchElevReceiptReportId == 0 ? null : searchModel.SearchElevReceiptReportId,
+                elevReportId: searchModel.SearchElevReceiptReportId,
                 title: title,
                 pageIndex: searchModel.Page - 1,
                 pageSize: searchModel.PageSize);

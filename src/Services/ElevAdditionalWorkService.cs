@@ -3,7 +3,6 @@ using Nop.Core.Caching;
 using Nop.Core.Domain.Stores;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
-using Nop.Services.Events;
 using Nop.Services.Localization;
 using Nop.Services.Stores;
 using System;

@@ -3,6 +3,7 @@ using Nop.Core.Caching;
 using Nop.Core.Domain.Customers;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
+using Nop.Plugin.FenriNia.Ixtetia.Domain.DTO;
 using Nop.Services.Common;
 using System.Collections.Generic;
 using System.Linq;
@@ -221,6 +222,31 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
                 .FirstOrDefaultAsync();
 
             return firstResult;
+        }
+
+        /// <summary>
+        /// Gets the maintenance payment due dates to inform customers about
+        /// </summary>
+        public virtual async Task<IList<InformCustomerMaintenancePaymentDueDateDto>> InformCustomerMaintenancePaymentDueDate()
+        {
+            // Every unpaid detail row whose due date has come is paired with the contracts that
+            // share its contract value id; only the first one is kept, so a schedule used by
+            // several contracts reports only one of them.
+            var rows = await (from main in _elevMaintenanceContractValueDetailRepository.Table
+                              where !main.PaidOff && main.DueDate <= DateTime.UtcNow
+                              join contract in _elevMaintenanceContractRepository.Table on main.ElevMaintenanceContractValueId equals contract.ElevMaintenanceContractValueId
+                              join customer in _customerRepository.Table on contract.CustomerId equals customer.Id
+                              select new { main, contract, customer }).ToListAsync();
+
+            return rows.GroupBy(row => row.main.Id).Select(group => group.First()).Select(row => new InformCustomerMaintenancePaymentDueDateDto
+            {
+                Customer = row.customer,
+                ContractValueDetail = row.main,
+                DueDate = row.main.DueDate,
+                Instalment = row.main.Payment ?? 0,
+                ContractNum = row.contract.MaintenanceContractNum,
+                StoreId = row.contract.StoreId
+            }).ToList();
         }
 
         #endregion Methods

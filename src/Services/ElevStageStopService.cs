@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Nop.Core;
 using Nop.Core.Caching;
-using Nop.Core.Domain.Orders;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Ixtetia.Domain;
 using Nop.Services.Messages;

@@ -183,48 +183,24 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         /// </summary>
         public virtual async Task<IList<InformCustomerPaymentDueDateDto>> InformCustomerPaymentDueDate()
         {
-            var query = _galmeRenContractValueDetailRepository.Table;
-            // Every detail row is paired with the first contract that shares its contract value
-            // id, so a schedule used by several contracts reports only one of them.
-            return await query.GroupJoin(_elevContractRepository.Table,
-                main => main.GalmeRenContractValueId, contract => contract.GalmeRenContractValueId,
-                (main, contract) => new
-                {
-                    main, contract = contract.FirstOrDefault()
-                })
-                .GroupJoin(_elevQuoteRepository.Table, first => first.contract.ElevQuoteId, quote => quote.Id,
-                    (first, quote) => new { first.main, first.contract, quote = quote.FirstOrDefault() }).Select(
-                    joinResult => new
-                    {
-                        joinResult.main,
-                        joinResult.contract,
-                        joinResult.quote,
-                        Customer = _customerRepository.Table
-                            .Where(customer => customer.Id == joinResult.contract.CustomerId)
-                            .FirstOrDefault()
-                    }).GroupJoin(_genericAttributeService.GetAttributesForEntity(),
-                    combinedResult => combinedResult.contract.CustomerId,
-                    attribute => Convert.ToInt32(attribute.EntityId),
-                    (combinedResult, attributes) => new InformCustomerPaymentDueDateDto()
-                    {
-                        ContractTitle = combinedResult.contract.LawTitle,
-                        ContractNo = combinedResult.contract.DocumentNumber,
-                        CustomerFullName =
-                            $"{combinedResult.Customer.FirstName} {combinedResult.Customer.LastName}",
-                        CustomerId = combinedResult.Customer.Id,
-                        CustomerEmail = combinedResult.Customer.Email,
-                        CustomerPhone = (attributes
-                            .FirstOrDefault(attribute => attribute.Key == NopCustomerDefaults.PhoneAttribute))?.Value,
-                        DueDate =
-                            combinedResult.contract.ContractLawNature ==
-                            (int)ElevContractLawNature.IndividualMunicipality
-                                ? combinedResult.quote.State == (int)QuoteStates.AcceptedByCustomer ? combinedResult
-                                    .main.OwnerTime : combinedResult.main.Time
-                                : combinedResult.quote.State == (int)QuoteStates.AcceptedByCustomer
-                                    ? combinedResult.contract
-                                        .ConstructionCompletedDate
-                                    : null
-                    }).ToListAsync();
+            // Every unpaid detail row whose due date has come is paired with the contracts that
+            // share its contract value id; only the first one is kept, so a schedule used by
+            // several contracts reports only one of them.
+            var rows = await (from main in _galmeRenContractValueDetailRepository.Table
+                              where !main.PaidOff && main.DueDate <= DateTime.UtcNow
+                              join contract in _elevContractRepository.Table on main.GalmeRenContractValueId equals contract.GalmeRenContractValueId
+                              join customer in _customerRepository.Table on contract.CustomerId equals customer.Id
+                              select new { main, contract, customer }).ToListAsync();
+
+            return rows.GroupBy(row => row.main.Id).Select(group => group.First()).Select(row => new InformCustomerPaymentDueDateDto
+            {
+                Customer = row.customer,
+                ContractValueDetail = row.main,
+                DueDate = row.main.DueDate,
+                Instalment = row.main.Payment ?? 0,
+                ContractNum = row.contract.ContractNum,
+                StoreId = row.contract.StoreId
+            }).ToList();
         }
 
         /// <summary>
@@ -233,25 +209,18 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         public virtual async Task<galmeren_contract_value_detail> GetReadyToPaidContractValueDetailByCustomerIdAsync(int customerId)
         {
             var query = _elevContractRepository.Table;
-            // Only a contract whose payments come from the owner and whose payment transaction is
-            // still unconfirmed is considered, and only the first such contract is used.
-            var contract = query.Where(contract =>
-                    contract.CustomerId == customerId && contract.GetPaymetsFromOwner == true &&
-                    contract.PaymentTransactionConfirmed == false).FirstOrDefault();
+            // Only the customer's first contract is considered.
+            var contract = query.Where(contract => contract.CustomerId == customerId).FirstOrDefault();
 
             // A customer with no such contract has no instalment ready to pay.
             if (contract == null)
                 return null;
 
-            // An instalment counts as ready when its completion percentage is not yet confirmed
-            // for payment, ThisGrade is false, its Time is now or earlier on the server clock, and
-            // PercentToPay is exactly 100. The one with the lowest PayOrder is returned, or null
-            // when none qualify.
+            // An instalment counts as ready when it is not paid off and its due date has come.
+            // The one with the lowest PayOrder is returned, or null when none qualify.
             return await _galmeRenContractValueDetailRepository.Table
                 .Where(sr => sr.GalmeRenContractValueId == contract.GalmeRenContractValueId &&
-                             sr.ConfirmPercentOfCompletedToPay == false &&
-                             sr.ThisGrade == false &&
-                             sr.Time <= DateTime.Now && sr.PercentToPay == 100).OrderBy(sr => sr.PayOrder)
+                             !sr.PaidOff && sr.DueDate <= DateTime.UtcNow).OrderBy(sr => sr.PayOrder)
                 .Take(1).FirstOrDefaultAsync();
         }
 

@@ -6,7 +6,6 @@ using Nop.Core.Domain.Messages;
 using Nop.Core.Domain.ScheduleTasks;
 using Nop.Core.Infrastructure;
 using Nop.Data;
-using Nop.Data.Extensions.Creators;
 using Nop.Data.Migrations;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations

@@ -3,7 +3,6 @@ using Nop.Core.Domain.Localization;
 using Nop.Core.Infrastructure;
 using Nop.Data.Extensions;
 using Nop.Data.Migrations;
-using Nop.Plugin.FenriNia.Ixtetia.Domain.Entities;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations;
 
@@ -15,6 +14,13 @@ public partial class LocalizationMigration : AutoReversingMigration
     /// must keep taking no arguments.
     /// </summary>
     public LocalizationMigration()
+    {
+    }
+
+    /// <summary>
+    /// The plug-in ships no locale resources of its own, so there is nothing to add.
+    /// </summary>
+    public override void Up()
     {
     }
 }

@@ -1,5 +1,4 @@
 using FluentValidation;
-using Nop.Plugin.FenriNia.Ixtetia.Models.Admin.Elev;
 using Nop.Web.Framework.Models;
 using Nop.Web.Framework.Mvc.ModelBinding;
 using System.Collections.Generic;

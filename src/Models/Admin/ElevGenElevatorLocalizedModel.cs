@@ -4,7 +4,6 @@ using Nop.Plugin.FenriNia.Ixtetia.Domain;
 using Nop.Plugin.FenriNia.Ixtetia.Services;
 using Nop.Web.Framework.Models;
 using Nop.Web.Framework.Mvc.ModelBinding;
-using Nop.Web.Areas.Admin.Validators.Catalog;
 using Nop.Web.Framework.Validators;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin;

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Nop.Plugin.FenriNia.Ixtetia;
 using Nop.Core.Domain.Catalog;
-using Nop.Web.Framework.Models.DataTables;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin
 {

@@ -1,4 +1,3 @@
-using Nop.Plugin.FenriNia.Ixtetia.Models.IssueElevatorParts;
 using Nop.Web.Framework.Models;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin

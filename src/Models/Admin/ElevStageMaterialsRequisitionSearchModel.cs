@@ -1,4 +1,3 @@
-using Nop.Plugin.FenriNia.Ixtetia.Models.Domain;
 using Nop.Web.Framework.Models;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Web.Framework.Mvc.ModelBinding;

@@ -1,4 +1,3 @@
-using Nop.Plugin.FenriNia.Ixtetia.Domains;
 using Nop.Web.Framework.Models;
 using Nop.Web.Framework.Mvc.ModelBinding;
 

@@ -35,22 +35,4 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin
 
         #endregion
     }
-
-    public partial record ElevStopTypeLocalizedModel : ILocalizedLocaleModel
-    {
-        #region Properties
-
-        /// <summary>
-        /// Language that this entry's Name and FullDesription are written in.
-        /// </summary>
-        public int LanguageId { get; set; }
-
-        [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.Name")]
-        public string Name { get; set; }
-
-        [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.Description")]
-        public string FullDesription { get; set; }
-
-        #endregion
-    }
 }

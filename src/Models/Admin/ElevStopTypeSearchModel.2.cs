@@ -5,7 +5,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin
     /// <summary>
     /// Represents ElevStopType search model
     /// </summary>
-    public record ElevStopTypeSearchModel : BaseSearchModel
+    public partial record ElevStopTypeSearchModel : BaseSearchModel
     {
     }
 }

@@ -1,4 +1,3 @@
-using ElevReports.Models;
 using Nop.Web.Framework.Models;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin

@@ -15,7 +15,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevCorporationValidator : BaseNopValidator<ElevCorporationModel>
     {
         public ElevCorporationValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // NotEmpty on an id treats 0 as missing, so an unselected dropdown posting 0 fails
             // here.

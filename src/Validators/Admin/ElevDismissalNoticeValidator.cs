@@ -14,7 +14,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevDismissalNoticeValidator : BaseNopValidator<ElevDismissalNoticeModel>
     {
         public ElevDismissalNoticeValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // This key is lower case while the others use mixed case; the message only shows if
             // the lookup matches the stored resource name.

@@ -13,7 +13,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevDoorTypeValidator : BaseNopValidator<ElevDoorTypeModel>
     {
         public ElevDoorTypeValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // Uses the shared name-required resource in lower case, so it depends on how the key
             // lookup handles case.

@@ -13,7 +13,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevFinishingValidator : BaseNopValidator<ElevFinishingModel>
     {
         public ElevFinishingValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // Uses the same shared lower-case name key as the door type validator.
             RuleFor(x => x.Name).NotEmpty().WithMessageAwait(localizationService

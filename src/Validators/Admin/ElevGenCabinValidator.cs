@@ -14,7 +14,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevGenCabinValidator : BaseNopValidator<ElevGenCabinModel>
     {
         public ElevGenCabinValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             RuleFor(x => x.Name).NotEmpty().WithMessageAwait(localizationService
                 .GetResourceAsync("Plugins.FenriNia.Ixtetia.Admin.NameRequired"));

@@ -14,7 +14,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevGenEmergencySecurityValidator : BaseNopValidator<ElevGenEmergencySecurityModel>
     {
         public ElevGenEmergencySecurityValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // Another spelling of the shared name key; it resolves to one resource only if lookups
             // ignore case.

@@ -14,7 +14,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevGenExternalDoorValidator : BaseNopValidator<ElevGenExternalDoorModel>
     {
         public ElevGenExternalDoorValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             RuleFor(x => x.ProductId).NotEmpty().WithMessageAwait(localizationService
                 .GetResourceAsync("Plugins.FenriNia.Ixtetia.Admin.Common.ProductRequired"));

@@ -13,7 +13,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevGenExternalPlateValidator : BaseNopValidator<ElevGenExternalPlateModel>
     {
         public ElevGenExternalPlateValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // A ProductId of 0 counts as empty and fails.
             RuleFor(x => x.ProductId).NotEmpty().WithMessageAwait(localizationService

@@ -14,7 +14,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevGenGuidsAndHookValidator : BaseNopValidator<ElevGenGuidsAndHookModel>
     {
         public ElevGenGuidsAndHookValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // Uses the mixed-case name key; it matches the other spellings only if lookups ignore
             // case.

@@ -13,7 +13,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Validators.Admin
     public class ElevMachinePositionValidator : BaseNopValidator<ElevMachinePositionModel>
     {
         public ElevMachinePositionValidator(ILocalizationService localizationService, 
-            Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
+            Nop.Data.Mapping.IMappingEntityAccessor mappingEntityAccessor, CustomerSettings customerSetting)
         {
             // Uses the shared name-required resource.
             RuleFor(x => x.Name).NotEmpty().WithMessageAwait(localizationService

@@ -17,10 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using Nop.Plugin.FenriNia.Ixtetia.Domain.Enums;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
-using Nop.Plugin.FenriNia.Ixtetia.Services.Mapping;
-using Nop.Plugin.FenriNia.Ixtetia.Services.ElevGoods;
 using Nop.Services.Vendors;
 using Nop.Plugin.FenriNia.Ixtetia.Infrastructure;
 

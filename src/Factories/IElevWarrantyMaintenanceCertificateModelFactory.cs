@@ -1,0 +1,27 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Plugin.FenriNia.Ixtetia.Domain;
+using Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
+using Nop.Plugin.FenriNia.Ixtetia.Services;
+using Nop.Services.Customers;
+using Nop.Services.Helpers;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Framework.Models.Extensions;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Factories
+{
+    public interface IElevWarrantyMaintenanceCertificateModelFactory
+    {
+        Task<ElevWarrantyMaintenanceCertificateSearchModel> PrepareElevWarrantyMaintenanceCertificateSearchModelAsync(ElevWarrantyMaintenanceCertificateSearchModel searchModel);
+
+        Task<ElevWarrantyMaintenanceCertificateListModel> PrepareElevWarrantyMaintenanceCertificateListModelAsync(ElevWarrantyMaintenanceCertificateSearchModel searchModel);
+
+        Task<ElevWarrantyMaintenanceCertificateModel> PrepareElevWarrantyMaintenanceCertificateModelAsync(ElevWarrantyMaintenanceCertificateModel model, elev_warranty_maintenance_certificate elevWarrantyMaintenanceCertificate, bool excludeProperties = false);
+    }
+}

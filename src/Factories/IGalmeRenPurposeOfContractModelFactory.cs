@@ -1,0 +1,24 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Ixtetia.Models.Admin;
+using Nop.Plugin.FenriNia.Ixtetia.Services;
+using Nop.Services.Common;
+using Nop.Services.Customers;
+using Nop.Services.Html;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Framework.Models.Extensions;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Factories;
+
+public interface IGalmeRenPurposeOfContractModelFactory
+{
+    Task<GalmeRenPurposeOfContractSearchModel> PrepareGalmeRenPurposeOfContractSearchModelAsync(GalmeRenPurposeOfContractSearchModel searchModel);
+
+    Task<GalmeRenPurposeOfContractListModel> PrepareGalmeRenPurposeOfContractListModelAsync(GalmeRenPurposeOfContractSearchModel searchModel);
+
+    Task<GalmeRenPurposeOfContractModel> PrepareGalmeRenPurposeOfContractModelAsync(GalmeRenPurposeOfContractModel model, Domain.galmeren_purposeofcontract galmeRenPurposeOfContract, bool excludeProperties = false);
+}

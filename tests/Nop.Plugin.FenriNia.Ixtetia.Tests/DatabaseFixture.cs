@@ -1,0 +1,52 @@
+using Microsoft.Extensions.DependencyInjection;
+using MySqlConnector;
+using Nop.Core.Caching;
+using Nop.Core.Domain.Messages;
+using Nop.Core.Infrastructure;
+using Nop.Data;
+using Nop.Data.Migrations;
+using Nop.Plugin.FenriNia.Ixtetia.Data.Migrations;
+
+namespace Nop.Plugin.FenriNia.Ixtetia.Tests;
+
+/// <summary>
+/// A fresh MariaDB database with the platform's tables and the plug-in's migrations applied.
+/// </summary>
+public sealed class DatabaseFixture
+{
+    public DatabaseFixture()
+    {
+        ConnectionString = Environment.GetEnvironmentVariable("IXTETIA_TEST_CONNECTION")
+            ?? "Server=127.0.0.1;Port=3306;Database=ixtetia_tests;User ID=ixtetia;Password=ixtetia";
+
+        var builder = new MySqlConnectionStringBuilder(ConnectionString);
+        var database = builder.Database;
+        builder.Database = string.Empty;
+        using (var connection = new MySqlConnection(builder.ConnectionString))
+        {
+            connection.Open();
+            using var command = new MySqlCommand($"DROP DATABASE IF EXISTS `{database}`", connection);
+            command.ExecuteNonQuery();
+        }
+
+        var services = new ServiceCollection();
+        services.AddSingleton<INopDataProvider>(new MySqlNopDataProvider(ConnectionString));
+        services.AddSingleton<IStaticCacheManager, MemoryCacheManager>();
+        services.AddSingleton(new EmailAccountSettings());
+        services.AddScoped(typeof(IRepository<>), typeof(EntityRepository<>));
+        Services = services.BuildServiceProvider();
+        EngineContext.Create(Services);
+
+        NopMigrationRunner.MigrateUp(ConnectionString, Services, typeof(PlatformSchemaMigration).Assembly);
+        NopMigrationRunner.MigrateUp(ConnectionString, Services, typeof(SchemaMigration).Assembly);
+    }
+
+    public string ConnectionString { get; }
+
+    public IServiceProvider Services { get; }
+}
+
+[CollectionDefinition("database")]
+public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+{
+}
