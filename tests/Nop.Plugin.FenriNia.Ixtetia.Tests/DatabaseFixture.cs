@@ -19,15 +19,7 @@ public sealed class DatabaseFixture
         ConnectionString = Environment.GetEnvironmentVariable("IXTETIA_TEST_CONNECTION")
             ?? "Server=127.0.0.1;Port=3306;Database=ixtetia_tests;User ID=ixtetia;Password=ixtetia";
 
-        var builder = new MySqlConnectionStringBuilder(ConnectionString);
-        var database = builder.Database;
-        builder.Database = string.Empty;
-        using (var connection = new MySqlConnection(builder.ConnectionString))
-        {
-            connection.Open();
-            using var command = new MySqlCommand($"DROP DATABASE IF EXISTS `{database}`", connection);
-            command.ExecuteNonQuery();
-        }
+        DropDatabase(ConnectionString);
 
         var services = new ServiceCollection();
         services.AddSingleton<INopDataProvider>(new MySqlNopDataProvider(ConnectionString));
@@ -42,6 +34,17 @@ public sealed class DatabaseFixture
     }
 
     public string ConnectionString { get; }
+
+    public static void DropDatabase(string connectionString)
+    {
+        var builder = new MySqlConnectionStringBuilder(connectionString);
+        var database = builder.Database;
+        builder.Database = string.Empty;
+        using var connection = new MySqlConnection(builder.ConnectionString);
+        connection.Open();
+        using var command = new MySqlCommand($"DROP DATABASE IF EXISTS `{database}`", connection);
+        command.ExecuteNonQuery();
+    }
 
     public IServiceProvider Services { get; }
 }
