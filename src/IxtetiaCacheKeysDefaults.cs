@@ -101,10 +101,9 @@ namespace Nop.Plugin.FenriNia.Ixtetia
 
         
         /// <summary>
-        /// Despite the "By..." name, this key has no "{0}" placeholder. Every call gets the same
-        /// entry no matter which parent it is meant for, so it works as a full-list key.
+        /// {0} : maintenance contract value ID
         /// </summary>
-        public static CacheKey ElevMaintenanceContractValueDetailByElevMaintenanceContractValueCacheKey => new CacheKey(key: "Nop.elev_maintenance_contract_value_detail.all.", NopEntityCacheDefaults<elev_maintenance_contract_value_detail>.Prefix);
+        public static CacheKey ElevMaintenanceContractValueDetailByElevMaintenanceContractValueCacheKey => new CacheKey(key: "Nop.elev_maintenance_contract_value_detail.byElevMaintenanceContractValue.{0}", NopEntityCacheDefaults<elev_maintenance_contract_value_detail>.Prefix);
         /// <summary>
         /// Same prefix as the key above, so clearing the elev_maintenance_contract_value_detail
         /// prefix removes both entries. The different key text keeps their cached values apart.

@@ -2,6 +2,8 @@ using DevExpress.AspNetCore;
 using DevExpress.AspNetCore.Reporting;
 using DevExpress.DataAccess;
 using DevExpress.Drawing.Internal;
+using DevExpress.XtraReports.UI;
+using ElevReports;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -227,6 +229,14 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Infrastructure
                     viewerConfigurator.UseCachedReportSourceBuilder();
                 });
             });
+            // The reports the web document viewer serves by name (CustomWebDocumentViewer/Invoke?reportName=..&id=..).
+            ReportFactory.Register(nameof(QuoteRep), id => new QuoteRep(id));
+            ReportFactory.Register(nameof(ContractRep), id => new ContractRep(id));
+            ReportFactory.Register(nameof(ElevContractExtensionRep), id => new ElevContractExtensionRep(id));
+            ReportFactory.Register(nameof(ReceiptReportRep), id => new ReceiptReportRep(id));
+            ReportFactory.Register(nameof(ElevMaintenanceContractRep), id => new ElevMaintenanceContractRep(id));
+            ReportFactory.Register(nameof(ElevMaintenanceCardRep), id => new ElevMaintenanceCardRep(id));
+            ReportFactory.Register(nameof(ElevWarrantyMaintenanceCertificateRep), id => new ElevWarrantyMaintenanceCertificateRep(id));
 
             // The filter is added to the global MVC filter list, so it runs for every controller
             // action in the application, not only this plugin's.

@@ -252,7 +252,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
             tokens.Add(new Token("elev_maintenance_contract_value_detail.Id", elevMaintenanceContractValueDetail.Id));
             tokens.Add(new Token("elev_maintenance_contract_value_detail.DueDate", elevMaintenanceContractValueDetail.DueDate.ToString("dd-MM-yyyy")));
             tokens.Add(new Token("elev_maintenance_contract_value_detail.Payment", elevMaintenanceContractValueDetail.Payment));
-            tokens.Add(new Token("elev_maintenance_contract.contractNum", contractNum));
+            tokens.Add(new Token("elev_maintenance_contract.ContractNum", contractNum));
             //event notification
             await _eventPublisher.EntityTokensAddedAsync(elevMaintenanceContractValueDetail, tokens);
         }

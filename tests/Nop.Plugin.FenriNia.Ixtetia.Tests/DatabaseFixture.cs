@@ -27,10 +27,17 @@ public sealed class DatabaseFixture
         services.AddSingleton(new EmailAccountSettings());
         services.AddScoped(typeof(IRepository<>), typeof(EntityRepository<>));
         Services = services.BuildServiceProvider();
-        EngineContext.Create(Services);
 
+        //the migrations reach their services through the engine; the host's engine and its
+        //installed flag are given back afterwards
+        var hostEngine = EngineContext.Current;
+        var hostInstalled = DataSettingsManager.IsDatabaseInstalled();
+        EngineContext.Create(Services);
+        DataSettingsManager.SetDatabaseInstalled(false);
         NopMigrationRunner.MigrateUp(ConnectionString, Services, typeof(PlatformSchemaMigration).Assembly);
         NopMigrationRunner.MigrateUp(ConnectionString, Services, typeof(SchemaMigration).Assembly);
+        EngineContext.Replace(hostEngine);
+        DataSettingsManager.SetDatabaseInstalled(hostInstalled);
     }
 
     public string ConnectionString { get; }
