@@ -174,7 +174,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
         /// Adds a zero-quantity, zero-price line item for every product tied to the stage, stop and
         /// door types of the requisition's stage. It runs after every create and every edit.
         /// </summary>
-        protected virtual async void StoreElevStageMaterialsRequisitionDetail(
+        protected virtual async Task StoreElevStageMaterialsRequisitionDetail(
             elev_stage_materials_requisition elevStageMaterialsRequisition)
         {
             // The requisition's StageId is looked up as a stage detail id. That detail supplies
@@ -317,7 +317,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 await _elevStageMaterialsRequisitionService.InsertElevStageMaterialsRequisitionAsync(
                     elevStageMaterialsRequisition);
 
-                StoreElevStageMaterialsRequisitionDetail(elevStageMaterialsRequisition);
+                await StoreElevStageMaterialsRequisitionDetail(elevStageMaterialsRequisition);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevStageMaterialsRequisition",
@@ -400,7 +400,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
                 // Runs again on edit, so if the stage changed, lines for products of the new
                 // stage's types are added. Existing lines are kept.
-                StoreElevStageMaterialsRequisitionDetail(elevStageMaterialsRequisition);
+                await StoreElevStageMaterialsRequisitionDetail(elevStageMaterialsRequisition);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStageMaterialsRequisition",

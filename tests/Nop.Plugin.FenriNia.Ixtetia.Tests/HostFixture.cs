@@ -42,6 +42,35 @@ public sealed class HostFixture : IDisposable
         return await command.ExecuteScalarAsync();
     }
 
+    /// <summary>
+    /// Inserts a row for a test's setup, giving every other NOT NULL column a plain value (0, empty
+    /// text, now) and skipping foreign-key checks, and returns its id.
+    /// </summary>
+    public async Task<int> InsertRowAsync(string table, IDictionary<string, object> values)
+    {
+        await using var connection = new MySqlConnection(ConnectionString);
+        await connection.OpenAsync();
+        var row = new Dictionary<string, object>(values);
+        await using (var columns = new MySqlCommand("SELECT COLUMN_NAME, DATA_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @table AND IS_NULLABLE = 'NO' AND COLUMN_DEFAULT IS NULL AND EXTRA NOT LIKE '%auto_increment%'", connection))
+        {
+            columns.Parameters.AddWithValue("@table", table);
+            await using var reader = await columns.ExecuteReaderAsync();
+            while (await reader.ReadAsync())
+                if (!row.ContainsKey(reader.GetString(0)))
+                    row[reader.GetString(0)] = reader.GetString(1) switch
+                    {
+                        "datetime" => DateTime.UtcNow,
+                        "longtext" or "varchar" or "text" or "char" => string.Empty,
+                        _ => 0
+                    };
+        }
+
+        await using var command = new MySqlCommand($"SET FOREIGN_KEY_CHECKS = 0; INSERT INTO `{table}` ({string.Join(", ", row.Keys.Select(k => $"`{k}`"))}) VALUES ({string.Join(", ", row.Keys.Select((_, i) => $"@p{i}"))}); SELECT LAST_INSERT_ID();", connection);
+        foreach (var (value, i) in row.Values.Select((v, i) => (v, i)))
+            command.Parameters.AddWithValue($"@p{i}", value);
+        return Convert.ToInt32(await command.ExecuteScalarAsync());
+    }
+
     public void Dispose()
     {
         Factory.Dispose();
