@@ -33,6 +33,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         {
             return await _galmeRenMaintenanceRepository.GetAllPagedAsync(query =>
             {
+                if (maintenanceFinished.HasValue) query = query.Where(pr => pr.MaintenanceFinished == maintenanceFinished.Value);
                 if (rangeStartUtc.HasValue)
                     query = query.Where(pr => pr.MaintenanceStartDateUtc >= rangeStartUtc.Value);
 
