@@ -226,10 +226,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
                         headers[columnName] = col;
                     }
 
-                    // The loop starts at row 2, after the headers. Because it stops before Rows -
-                    // 1, the last two rows of the used range are never read; for example, with
-                    // Rows = 10, rows 2 to 8 are imported.
-                    for (int row = 2; row < worksheet.Dimension.Rows - 1; row++)
+                    // The loop starts at row 2, after the headers, and reads to the last row of the used range.
+                    for (int row = 2; row <= worksheet.Dimension.Rows; row++)
                     {
                         var customer = new CustomerDataModel
                         {
