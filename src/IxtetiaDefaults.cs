@@ -443,7 +443,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia
         {
             // Full type name of the cleanup task as the scheduler resolves it. It has to track any
             // move or rename of that class.
-            get { return "Nop.Plugin.FenriNia.Ixtetia.Services.DeleteSupportRequestsTask"; }
+            get { return "Nop.Plugin.FenriNia.Ixtetia.ScheduleTasks.DeleteSupportRequestsTask"; }
         }
 
         public static string DeleteSupportRequestsTaskName

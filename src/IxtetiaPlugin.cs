@@ -38,11 +38,15 @@ namespace Nop.Plugin.FenriNia.Ixtetia
 
         /// <summary>
         /// View component shown in each widget zone, by zone name. Every value is one of the view
-        /// component names in IxtetiaDefaults; the zones are those of the support-requests view
-        /// components, added here as those components are written.
+        /// component names in IxtetiaDefaults; the zones are the platform's public ones
+        /// (PublicWidgetZones.HeaderLinksAfter and PublicWidgetZones.ContentBefore).
         /// </summary>
         private static readonly IReadOnlyDictionary<string, string> _widgetViewComponents =
-            new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
+            new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase)
+            {
+                ["header_links_after"] = IxtetiaDefaults.PUBLIC_WIDGET_VIEW_COMPONENT_NAME,
+                ["content_before"] = IxtetiaDefaults.PUBLIC_SIGN_QUOTE_CONTRACT_PAY_INSTALMENT_VIEW_COMPONENT_NAME
+            };
 
         /// <summary>
         /// The admin menu: one item per admin list screen of the plugin's controllers, grouped as

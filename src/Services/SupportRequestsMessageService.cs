@@ -120,10 +120,11 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         /// <param name="addEntityTokensAsync">Adds the tokens of the entity the message is about</param>
         /// <param name="attachmentFilePath">Path of the file to attach</param>
         /// <param name="attachmentFileName">Name of the file to attach</param>
+        /// <param name="toStoreOwner">Whether to send to the store owner (the e-mail account's address) instead of the customer</param>
         /// <returns>Queued email identifiers; none when the template is missing or inactive</returns>
         protected virtual async Task<IList<int>> SendCustomerNotificationAsync(string messageTemplateName, int languageId,
             Customer customer, int? storeId, Func<IList<Token>, Task> addEntityTokensAsync,
-            string attachmentFilePath = null, string attachmentFileName = null)
+            string attachmentFilePath = null, string attachmentFileName = null, bool toStoreOwner = false)
         {
             //nobody to send to
             if (customer == null)
@@ -158,7 +159,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
                 await _eventPublisher.EntityTokensAddedAsync(messageTemplate, tokens);
 
                 var queuedEmailId = await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, languageId, tokens,
-                    toEmail, toName, attachmentFilePath, attachmentFileName);
+                    toStoreOwner ? emailAccount.Email : toEmail, toStoreOwner ? emailAccount.DisplayName : toName,
+                    attachmentFilePath, attachmentFileName);
                 if (queuedEmailId > 0)
                     queuedEmailIds.Add(queuedEmailId);
             }
@@ -206,6 +208,24 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
             return await SendCustomerNotificationAsync(IxtetiaDefaults.CUSTOMER_SUPPORT_REQUEST_REPLY_NOTIFICATION_MESSAGE_TEMPLATE,
                 languageId, customer, supportRequest.StoreId,
                 tokens => _supportRequestsMessageTokenProvider.AddSupportRequestTokensAsync(tokens, supportRequest));
+        }
+
+        /// <summary>
+        /// Sends a notification to the store owner that a customer created a support request
+        /// </summary>
+        /// <param name="supportRequest">Support request</param>
+        /// <param name="languageId">Message language identifier</param>
+        /// <returns>Queued email identifiers</returns>
+        public virtual async Task<IList<int>> SendNewSupportRequestStoreOwnerNotificationAsync(support_request supportRequest, int languageId)
+        {
+            ArgumentNullException.ThrowIfNull(supportRequest);
+
+            var customer = await _customerService.GetCustomerByIdAsync(supportRequest.CustomerId);
+
+            return await SendCustomerNotificationAsync(IxtetiaDefaults.STORE_OWNER_SUPPORT_REQUEST_NOTIFICATION_MESSAGE_TEMPLATE,
+                languageId, customer, supportRequest.StoreId,
+                tokens => _supportRequestsMessageTokenProvider.AddSupportRequestTokensAsync(tokens, supportRequest),
+                toStoreOwner: true);
         }
 
         #endregion

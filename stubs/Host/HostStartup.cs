@@ -2,6 +2,7 @@
 using System.Reflection;
 using FluentValidation;
 using FluentValidation.AspNetCore;
+using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.Extensions.FileProviders;
 using Nop.Core;
@@ -77,6 +78,14 @@ public class HostStartup
         services.AddScoped<IWorkContext, WorkContext>();
         services.AddScoped<IStoreContext, StoreContext>();
         services.AddScoped<IWebHelper, WebHelper>();
+
+        //a challenge (a guest on a customer page) goes to the sign-in stand-in, as the platform's goes to its login page
+        services.AddAuthentication(CookieAuthenticationDefaults.AuthenticationScheme)
+            .AddCookie(options =>
+            {
+                options.LoginPath = "/Home/SignIn";
+                options.ReturnUrlParameter = "returnUrl";
+            });
 
         //settings are loaded from the settings table
         foreach (var type in _platformAssembly.GetExportedTypes().Concat(_pluginAssembly.GetExportedTypes())
