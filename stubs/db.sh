@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # Starts the MariaDB server that the host and the tests use (127.0.0.1:3306), installing it first where it is missing,
-# together with the font that the report PDFs are written in (fonts-dejavu-core).
+# together with the font that the report PDFs are written in (fonts-dejavu-core) and pdftotext, which the tests read them with.
 set -e
-if ! command -v mariadbd >/dev/null 2>&1 || [ ! -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ]; then
+if ! command -v mariadbd >/dev/null 2>&1 || ! command -v pdftotext >/dev/null 2>&1 || [ ! -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ]; then
   apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mariadb-server fonts-dejavu-core >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mariadb-server fonts-dejavu-core poppler-utils >/dev/null
 fi
 if ! mariadb-admin ping --silent >/dev/null 2>&1; then
   mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld 2>/dev/null || true
