@@ -85,19 +85,19 @@ public class ElevReceiptReportModelFactory : IElevReceiptReportModelFactory
     /// </summary>
     /// <param name="searchModel">Elev receipt report search model</param>
     /// <returns>Elev receipt report search model</returns>
-    public virtual Task<ElevReceiptReportSearchModel> PrepareElevReceiptReportSearchModelAsync(ElevReceiptReportSearchModel searchModel)
+    public virtual async Task<ElevReceiptReportSearchModel> PrepareElevReceiptReportSearchModelAsync(ElevReceiptReportSearchModel searchModel)
     {
         if (searchModel == null)
             throw new ArgumentNullException(nameof(searchModel));
 
         // Fills the customer and contract filter lists. The true argument includes the "all" item,
         // and the null argument leaves its text to the helper.
-        _elevAdminModelFactory.PrepareCustomersAsync(searchModel.AvailableCustomers, true, null);
-        _elevAdminModelFactory.PrepareElevContractAsync(searchModel.Availablecontracts, true, null);
+        await _elevAdminModelFactory.PrepareCustomersAsync(searchModel.AvailableCustomers, true, null);
+        await _elevAdminModelFactory.PrepareElevContractAsync(searchModel.Availablecontracts, true, null);
         // Applies the admin grid's configured default page size to the search model.
         searchModel.SetGridPageSize();
 
-        return Task.FromResult(searchModel);
+        return searchModel;
     }
 
     /// <summary>
