@@ -202,7 +202,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             //get elevStage materials requisitions
             var elevStageMaterialsRequisitions = (await _elevStageMaterialsRequisitionService.GetAllElevStageMaterialsRequisitionsAsync(
                 stageDetailId: searchModel.SearchStageDetailId,
-                contractId: 0,
+                contractId: searchModel.SearchContractId,
                 elevGenElevatorId: searchModel.SearchElevGenElevatorId,
                 corporationId: searchModel.SearchCorporationId,
                 startDateUtc: createdOnFromValue,
