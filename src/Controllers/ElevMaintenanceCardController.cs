@@ -526,7 +526,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             if (elevMaintenanceCard == null)
                 return RedirectToAction("List");
 
-            int customerId = 0;
+            int customerId = elevMaintenanceCard.CustomerId;
 
             if (ModelState.IsValid)
             {

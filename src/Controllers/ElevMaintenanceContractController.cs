@@ -376,7 +376,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             if (ModelState.IsValid)
             {
                 elevMaintenanceContractCondition = model.ToEntity(elevMaintenanceContractCondition);
-                var isCustomerSigned = (bool)TempData["CustomerSignature"];
 
                 await _elevMaintenanceContractService.UpdateElevMaintenanceContractConditionsAsync(elevMaintenanceContractCondition);
 
