@@ -426,7 +426,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 elevContract.StoreId = quote.StoreId;
                 elevContract.CorporateId = quote.CorporationId;
                 elevContract.CustomerId = quote.CustomerId;
-                elevContract.CreatedOnUtc = DateTime.UtcNow;
 
                 await _elevContractService.UpdateElevContractAsync(elevContract);
 

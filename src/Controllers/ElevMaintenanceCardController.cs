@@ -661,7 +661,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             try
             {
                 // удаление всех данных о гостевом пользователе 
-                if (elevMaintenanceCard.CustomerId > 0)
+                if (elevMaintenanceCard.QuickMaintenanceType && elevMaintenanceCard.CustomerId > 0)
                 {
                     await DeleteAllCustomerDataAsync(elevMaintenanceCard.CustomerId);
                 }

@@ -56,6 +56,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
 
         private readonly IRepository<elev_status_report> _elevStatusReport;
         private readonly IRepository<elev_changed_parts_assay_note> _elevChangedPartsAssayNote;
+        private readonly IRepository<elev_changed_parts_assay> _elevChangedPartsAssay;
 
         private readonly IRepository<elev_gen_elevator> _elevGenElevatorRepository;
 
@@ -114,6 +115,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             IRepository<elev_gen_elevator> elevGenElevatorRepository,
             IRepository<elev_stage> elevStageRepository,
             IRepository<elev_changed_parts_assay_note> elevChangedPartsAssayNote,
+            IRepository<elev_changed_parts_assay> elevChangedPartsAssay,
 
             IRepository<galmeren_opening> galmeRenOpening,
             IRepository<galmeren_introduction> galmeRenIntroDuction,
@@ -166,6 +168,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             _elevGenElevatorRepository = elevGenElevatorRepository;
             _elevStageRepository = elevStageRepository;
             _elevChangedPartsAssayNote = elevChangedPartsAssayNote;
+            _elevChangedPartsAssay = elevChangedPartsAssay;
 
             _galmeRenOpening = galmeRenOpening;
             _galmeRenIntroDuction = galmeRenIntroDuction;
@@ -656,6 +659,31 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
 
             await PrepareDefaultItemAsync(items, withSpecialDefaultItem, defaultItemText);
         }
+        /// <summary>
+        /// Fills changed-parts assays, newest assay date first, labelled by their title.
+        /// </summary>
+        public virtual async Task PrepareElevChangedPartsAssaysAsync(IList<SelectListItem> items,
+            bool withSpecialDefaultItem = true, string defaultItemText = null)
+        {
+            if (items == null)
+                throw new ArgumentNullException(nameof(items));
+
+            var lst = await _elevChangedPartsAssay.GetAllAsync(
+                query => query.OrderByDescending(sr => sr.AssayDate), null, false);
+
+            foreach (var x in lst)
+            {
+                if (string.IsNullOrEmpty(x.Title))
+                {
+                    continue;
+                }
+
+                items.Add(new SelectListItem { Value = x.Id.ToString(), Text = x.Title });
+            }
+
+            await PrepareDefaultItemAsync(items, withSpecialDefaultItem, defaultItemText);
+        }
+
         /// <summary>
         /// Fills changed-parts assay notes. The note text itself is the label, so notes that are
         /// null or empty are skipped.

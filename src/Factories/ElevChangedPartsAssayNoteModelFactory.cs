@@ -162,7 +162,7 @@ public class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAssayNoteM
         // This runs whether or not an entity was given, so a null model with a null entity fails
         // here with a null reference. Callers creating a new note must pass a fresh model. The
         // empty item added first lets the dropdown start with no choice selected.
-        await _elevAdminModelFactory.PrepareElevAssayNoteAsync(model.AvailableElevChangedPartsAssays, true, await _localizationService.GetResourceAsync("Admin.Common.EmptyItemText"));
+        await _elevAdminModelFactory.PrepareElevChangedPartsAssaysAsync(model.AvailableElevChangedPartsAssays, true, await _localizationService.GetResourceAsync("Admin.Common.EmptyItemText"));
 
         //set localized models
         if (!excludeProperties)

@@ -175,7 +175,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             else
             {
                 elevContracts = await _elevContractService.GetAllElevContractsAsync(
-                    userId: customerEmail?.Id ?? 0,
+                    userId: customerEmail?.Id ?? searchModel.SearchCustomerId,
                     ContractNum: searchModel.ContractNum,
                     quoteId: searchModel.SearchQuouteId,
                     createdFromUtc: createdOnFromValue,

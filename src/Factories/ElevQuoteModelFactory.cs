@@ -173,7 +173,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             else
             {
                 //get quotes
-                elevQuotes = await _elevQuoteService.GetAllElevQuotesAsync(customerId: customer?.Id ?? 0,
+                elevQuotes = await _elevQuoteService.GetAllElevQuotesAsync(customerId: customer?.Id ?? searchModel.SearchCustomerId,
                 quoteId: searchModel.QuoteId,
                 createdFromUtc: startDateValue,
                 createdToUtc: endDateValue,

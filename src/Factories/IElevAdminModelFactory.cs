@@ -56,6 +56,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
         Task PrepareElevAddressAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
 
         Task PrepareElevAssayNoteAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
+        Task PrepareElevChangedPartsAssaysAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
 
         bool IsEmployee(Customer customer);
 

@@ -186,7 +186,8 @@ public class MapperConfiguration : Profile, IOrderedMapperProfile
         
         //gen elevator entity <=> model
         CreateMap<elev_gen_elevator, ElevGenElevatorModel>();
-        CreateMap<ElevGenElevatorModel, elev_gen_elevator>();
+        CreateMap<ElevGenElevatorModel, elev_gen_elevator>()
+            .ForMember(entity => entity.ElevAdditionalWorkId, options => options.MapFrom(model => model.ElevAdditionalWorkId > 0 ? model.ElevAdditionalWorkId : (int?)null));
         
         //contract value entity <=> model
         CreateMap<galmeren_contract_value, GalmeRenContractValueModel>();

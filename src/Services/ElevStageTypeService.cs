@@ -123,6 +123,7 @@ public class ElevStageTypeService : IElevStageTypeService
     public virtual async Task DeleteElevStageTypeAsync(elev_stage_type elevStageType)
     {
         await _elevStageTypeRepository.DeleteAsync(elevStageType, true);
+        await _staticCacheManager.RemoveByPrefixAsync(IxtetiaDefaults.ElevStageTypesListPrefixCacheKey);
     }
 
     public virtual async Task<IPagedList<elev_stage_type>> GetAllElevStageTypesAsync(string searchText = null,
@@ -149,11 +150,13 @@ public class ElevStageTypeService : IElevStageTypeService
     public virtual async Task InsertElevStageTypeAsync(elev_stage_type elevStageType)
     {
         await _elevStageTypeRepository.InsertAsync(elevStageType);
+        await _staticCacheManager.RemoveByPrefixAsync(IxtetiaDefaults.ElevStageTypesListPrefixCacheKey);
     }
 
 
     public virtual async Task UpdateElevStageTypeAsync(elev_stage_type elevStageType)
     {
         await _elevStageTypeRepository.UpdateAsync(elevStageType);
+        await _staticCacheManager.RemoveByPrefixAsync(IxtetiaDefaults.ElevStageTypesListPrefixCacheKey);
     }
 }

@@ -173,6 +173,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         public virtual async Task DeleteElevStopTypeAsync(elev_stop_type elevStopType)
         {
             await _elevStopTypeRepository.DeleteAsync(elevStopType);
+            await _staticCacheManager.RemoveByPrefixAsync(IxtetiaDefaults.ElevStopTypesListPrefixCacheKey);
         }
 
         /// <summary>
@@ -220,6 +221,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         public virtual async Task InsertElevStopTypeAsync(elev_stop_type elevStopType)
         {
             await _elevStopTypeRepository.InsertAsync(elevStopType);
+            await _staticCacheManager.RemoveByPrefixAsync(IxtetiaDefaults.ElevStopTypesListPrefixCacheKey);
         }
 
         /// <summary>
@@ -230,6 +232,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         public virtual async Task UpdateElevStopTypeAsync(elev_stop_type elevStopType)
         {
             await _elevStopTypeRepository.UpdateAsync(elevStopType);
+            await _staticCacheManager.RemoveByPrefixAsync(IxtetiaDefaults.ElevStopTypesListPrefixCacheKey);
         }
 
         #endregion

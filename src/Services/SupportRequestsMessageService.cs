@@ -626,10 +626,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         /// <summary>
         /// Sends a notification to a member of the contracts group that the customer signed a maintenance contract
         /// </summary>
-        /// <remarks>
-        /// The template, "ElevContractReceipt_maintenance_contract_receipt_signed_template", is not
-        /// created by the plugin's data migration; where the store has none, nothing is sent.
-        /// </remarks>
         /// <param name="elevMaintenanceContract">Maintenance contract</param>
         /// <param name="languageId">Message language identifier</param>
         /// <param name="customer">Customer to notify</param>

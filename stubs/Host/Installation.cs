@@ -15,6 +15,7 @@ using Nop.Plugin.FenriNia.Ixtetia.Services;
 using Nop.Services.Common;
 using Nop.Services.Configuration;
 using Nop.Services.Plugins;
+using Nop.Services.Security;
 
 namespace Nop.Host;
 
@@ -63,7 +64,7 @@ public class Installation
         return role;
     }
 
-    private static async Task InsertCustomerAsync(IServiceProvider services, string email, string firstName, string lastName, params CustomerRole[] roles)
+    private static async Task<Customer> InsertCustomerAsync(IServiceProvider services, string email, string firstName, string lastName, params CustomerRole[] roles)
     {
         var customerRepository = services.GetRequiredService<IRepository<Customer>>();
         var mappingRepository = services.GetRequiredService<IRepository<CustomerCustomerRoleMapping>>();
@@ -84,11 +85,12 @@ public class Installation
             await mappingRepository.InsertAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = role.Id });
         await genericAttributeService.SaveAttributeAsync(customer, NopCustomerDefaults.FirstNameAttribute, firstName);
         await genericAttributeService.SaveAttributeAsync(customer, NopCustomerDefaults.LastNameAttribute, lastName);
+        return customer;
     }
 
     /// <summary>
-    /// The platform's own data: one store, one language, an e-mail account, the roles, an
-    /// administrator, a registered customer and a few products.
+    /// The platform's own data: one store, one language, an e-mail account, the roles and the
+    /// platform's permissions, an administrator with an address, a registered customer and a few products.
     /// </summary>
     private static async Task SeedAsync(IServiceProvider services)
     {
@@ -120,8 +122,16 @@ public class Installation
             IxtetiaDefaults.CustomerSupportRoleName, IxtetiaDefaults.SupportRoleName, IxtetiaDefaults.ContractsRoleName
         })
             await InsertRoleAsync(roleRepository, roleName);
+        await services.GetRequiredService<IPermissionService>().InstallPermissionsAsync(new StandardPermissionProvider());
 
-        await InsertCustomerAsync(services, AdministratorEmail, "Site", "Administrator", administrators, registered);
+        var administrator = await InsertCustomerAsync(services, AdministratorEmail, "Site", "Administrator", administrators, registered);
+        var address = new Address
+        {
+            FirstName = "Site", LastName = "Administrator", Email = AdministratorEmail, Company = "Ixtetia",
+            City = "Riyadh", Address1 = "King Fahd Road 1", ZipPostalCode = "11564", PhoneNumber = "0110000000", CreatedOnUtc = DateTime.UtcNow
+        };
+        await services.GetRequiredService<IRepository<Address>>().InsertAsync(address);
+        await services.GetRequiredService<IRepository<CustomerAddressMapping>>().InsertAsync(new CustomerAddressMapping { CustomerId = administrator.Id, AddressId = address.Id });
         await InsertCustomerAsync(services, RegisteredCustomerEmail, "Registered", "Customer", registered);
 
         var productRepository = services.GetRequiredService<IRepository<Product>>();

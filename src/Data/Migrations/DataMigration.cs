@@ -62,7 +62,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                         "نود إبلاغكم بأن قسم الصيانة قام بعمل صيانة يوم: " +
                         " %elev_maintenance_card_visits.VisitDate%" +
                         "  الساعة: " +
-                        " %elev_maintenance_card_visits.VisitTime% نرجو التكرم بالإطلاع والتوقيع على <a href=\"%Store.URL%admin/elev_maintenance_card/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> ويسعدنا إبداء ملاحظاتكم على عمل فريق الصيانة شاكرين حسن تعاونكم",
+                        " %elev_maintenance_card_visits.VisitTime% نرجو التكرم بالإطلاع والتوقيع على <a href=\"%Store.URL%admin/ElevMaintenanceCard/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> ويسعدنا إبداء ملاحظاتكم على عمل فريق الصيانة شاكرين حسن تعاونكم",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -94,7 +94,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     " قام العميل:" +
                     " %elev_maintenance_card_visits.CustomerFullName%" +
                     "  قام بالتوقيع على " +
-                    " <a href=\"%Store.URL%admin/elev_maintenance_card/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> برجاء الدخول على الرابط",
+                    " <a href=\"%Store.URL%admin/ElevMaintenanceCard/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> برجاء الدخول على الرابط",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -111,7 +111,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     " قام العميل:" +
                     " %elev_maintenance_card_visits.CustomerFullName%" +
                     "  قام بالتوقيع على " +
-                    " <a href=\"%Store.URL%admin/elev_maintenance_card/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> برجاء الدخول على الرابط",
+                    " <a href=\"%Store.URL%admin/ElevMaintenanceCard/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> برجاء الدخول على الرابط",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -128,7 +128,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     " قام العميل:" +
                     " %elev_maintenance_card_visits.CustomerFullName%" +
                     "  قام بالتوقيع على " +
-                    " <a href=\"%Store.URL%admin/elev_maintenance_card/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> برجاء الدخول على الرابط",
+                    " <a href=\"%Store.URL%admin/ElevMaintenanceCard/ElevMaintenanceCardVisitsEditNoPopup/%elev_maintenance_card_visits.Id%\"> الزيارة </a> برجاء الدخول على الرابط",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -164,7 +164,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "notify_ownergroup_that_customer_pay_instalment_template",
                     Subject = "%Store.Name%.  العميل قام بسداد دفعة",
                     Body = "%galmeren_contract_value_detail.CustomerFullName%" +
-                    "  قام  :  <a href=\"%Store.URL%admin/galmeren_contract_value/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
+                    "  قام  :  <a href=\"%Store.URL%admin/GalmeRenContractValue/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -178,7 +178,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "notify_contractgroup_that_customer_pay_instalment_template",
                     Subject = "%Store.Name%.  العميل قام بسداد دفعة",
                     Body = "%elev_contract.CustomerFullName%" +
-                    "  قام  :  <a href=\"%Store.URL%admin/galmeren_contract_value/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
+                    "  قام  :  <a href=\"%Store.URL%admin/GalmeRenContractValue/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -192,7 +192,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "notify_installgroup_that_customer_pay_instalment_template",
                     Subject = "%Store.Name%.  العميل قام بسداد دفعة",
                     Body = "%elev_contract.CustomerFullName%" +
-                    "  قام  :  <a href=\"%Store.URL%admin/galmeren_contract_value/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
+                    "  قام  :  <a href=\"%Store.URL%admin/GalmeRenContractValue/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -221,7 +221,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Subject = "%Store.Name%. إعلام للبداية في الصيانة المجانية لمصعد تم تسليمه للعميل",
                     Body = "السلام عليكم ورحمة الله وبركاته" +
                         " تم تسليم المصعد بموجب" +
-                        " <a href=\"%Store.URL%admin/elev_receipt_report/Edit/%elev_receipt_report.Id%\"> عقد التسليم </a>"+
+                        " <a href=\"%Store.URL%admin/ElevReceiptReport/Edit/%elev_receipt_report.Id%\"> عقد التسليم </a>"+
                         " بالرجاء اتخاذ اللازم للبداية في الصيانة المجانية",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
@@ -237,7 +237,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Subject = "%Store.Name%.  العميل قام بالتوقيع على محضر الاستلام",
                     Body = "العميل:" +
                         " %elev_receipt_report.CustomerFullName%" +
-                    " قام بالتوقيع على :  <a href=\"%Store.URL%admin/elev_receipt_report/Edit/%elev_receipt_report.Id%\">محضر الاستلام</a>"+
+                    " قام بالتوقيع على :  <a href=\"%Store.URL%admin/ElevReceiptReport/Edit/%elev_receipt_report.Id%\">محضر الاستلام</a>"+
                     " بالرجاء اتخاذ اللازم للبداية في الصيانة المجانية",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
@@ -254,7 +254,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Body = "%Customer.FullName%" +
                         " السلام عليكم: نود إعلامكم بأن مالك الشركة قام بالتوقيع" +
                         " على محضر الاستلام الخاص" +
-                        "   <a href=\"%Store.URL%admin/elev_receipt_report/EditForCustomer/%elev_receipt_report.Id%\">بالمصعد</a>" +
+                        "   <a href=\"%Store.URL%admin/ElevReceiptReport/EditForCustomer/%elev_receipt_report.Id%\">بالمصعد</a>" +
                         "برجاء الدخول على الرابط التالي لأجل التوقيع على محضر الاستلام",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
@@ -416,7 +416,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                 {
                     Name = "support_request.NewSupportRequest",
                     Subject = "%Store.Name%. Support request has been created",
-                    Body = "A new <a href=\"%Store.URL%admin/support_request/Edit/%support_request.Id%\">support request</a> has been created.",
+                    Body = "A new <a href=\"%Store.URL%admin/SupportRequestAdmin/Edit/%support_request.Id%\">support request</a> has been created.",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -432,7 +432,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "send_notify_contract_group_that_customer_pay_maintenance_instalment",
                     Subject = "%Store.Name%.  العميل قام بسداد دفعة صيانة",
                     Body = "%elev_maintenance_contract_value_detail.CustomerFullName%" +
-                    "  قام  :  <a href=\"%Store.URL%admin/elev_maintenance_contract_value/EditInstalment/%elev_maintenance_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم ",
+                    "  قام  :  <a href=\"%Store.URL%admin/ElevMaintenanceContractValue/EditInstalment/%elev_maintenance_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم ",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -478,7 +478,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "notify_ownergroup_that_customer_pay_maintenance_instalment_template",
                     Subject = "%Store.Name%.  العميل قام بسداد دفعة",
                     Body = "%elev_maintenance_contract_value_detail.CustomerFullName%" +
-                    "  قام  :  <a href=\"%Store.URL%admin/elev_maintenance_contract_value/EditInstalment/%elev_maintenance_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم ",
+                    "  قام  :  <a href=\"%Store.URL%admin/ElevMaintenanceContractValue/EditInstalment/%elev_maintenance_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم ",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -490,7 +490,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "notify_contractgroup_that_customer_pay_instalment_template",
                     Subject = "%Store.Name%.  العميل قام بسداد دفعة",
                     Body = "%elev_maintenance_contract_value_detail.CustomerFullName%" +
-                    "  قام  :  <a href=\"%Store.URL%admin/galmeren_contract_value/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
+                    "  قام  :  <a href=\"%Store.URL%admin/GalmeRenContractValue/EditInstalment/%galmeren_contract_value_detail.Id%\">بسداد دفعة</a> الرجاء اتخاذ اللازم للبداية المرحلة التالية",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
@@ -505,7 +505,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Body = "%Customer.FullName%" +
                         " السلام عليكم: نود إعلامكم بأن مالك الشركة قام بالتوقيع" +
                         " على عقد الصيانة الخاص" +
-                        "   <a href=\"%Store.URL%admin/elev_maintenance_contract/EditForCustomer/%elev_maintenance_contract.Id%\">بالمصعد</a>" +
+                        "   <a href=\"%Store.URL%admin/ElevMaintenanceContract/EditForCustomer/%elev_maintenance_contract.Id%\">بالمصعد</a>" +
                         "برجاء الدخول على الرابط التالي لأجل التوقيع على عقد الصيانة",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
@@ -519,7 +519,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Name = "notify_owner_group_that_customer_sign_maintenance_contract_message_template",
                     Subject = "%Store.Name%.  العميل قام بالتوقيع على عقد الصيانة",
                     Body = "%elev_maintenance_contract.CustomerFullName%" +
-                        " قام بالتوقيع على  <a href=\"%Store.URL%admin/elev_maintenance_contract/Edit/%elev_maintenance_contract.Id%\">عقد الصيانة</a>" +
+                        " قام بالتوقيع على  <a href=\"%Store.URL%admin/ElevMaintenanceContract/Edit/%elev_maintenance_contract.Id%\">عقد الصيانة</a>" +
                         "برجاء اتخاذ اللازم",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
@@ -535,13 +535,28 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                     Subject = "%Store.Name%. قام العميل بالتوقيع على عقد صيانة",
                     Body = "السلام عليكم ورحمة الله وبركاته" +
                         " قام العميل %elev_maintenance_contract.CustomerFullName%" +
-                        " بالتوقيع على:  <a href=\"%Store.URL%admin/elev_maintenance_contract/Edit/%elev_maintenance_contract.Id%\"> عقد الصيانة </a>" +
+                        " بالتوقيع على:  <a href=\"%Store.URL%admin/ElevMaintenanceContract/Edit/%elev_maintenance_contract.Id%\"> عقد الصيانة </a>" +
                         " بالرجاء اتخاذ اللازم لوضع المصعد في جدول الصيانة",
                     IsActive = true,
                     EmailAccountId = emailAccountSettings.DefaultEmailAccountId
                 });
             }
 
+            // Sent to the contracts group when the customer signs a maintenance contract.
+            if (!messageTemplates.Any(mt => string.Compare(mt.Name, IxtetiaDefaults.MAINTENANCE_CONTRACT_RECEIPT_SIGNED_TEMPLATE, StringComparison.OrdinalIgnoreCase) == 0))
+            {
+                _dataProvider.InsertEntity(new MessageTemplate()
+                {
+                    Name = IxtetiaDefaults.MAINTENANCE_CONTRACT_RECEIPT_SIGNED_TEMPLATE,
+                    Subject = "%Store.Name%.  العميل قام بالتوقيع على عقد الصيانة",
+                    Body = "السلام عليكم ورحمة الله وبركاته" +
+                        " قام العميل %elev_maintenance_contract.CustomerFullName%" +
+                        " بالتوقيع على:  <a href=\"%Store.URL%admin/ElevMaintenanceContract/Edit/%elev_maintenance_contract.Id%\"> عقد الصيانة </a>" +
+                        " برجاء اتخاذ اللازم",
+                    IsActive = true,
+                    EmailAccountId = emailAccountSettings.DefaultEmailAccountId
+                });
+            }
             #region ScheduleTask
             // Schedule tasks are seeded the same way as templates: a task is added only when no
             // task with the same name exists.

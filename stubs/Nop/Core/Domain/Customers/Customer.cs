@@ -5,6 +5,11 @@ namespace Nop.Core.Domain.Customers;
 
 public partial class Customer : BaseEntity, ISoftDeletedEntity
 {
+    public Customer()
+    {
+        CustomerGuid = Guid.NewGuid();
+    }
+
     public Guid CustomerGuid { get; set; }
     public string Username { get; set; }
     public string Email { get; set; }
