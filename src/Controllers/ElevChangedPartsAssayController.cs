@@ -283,6 +283,7 @@ public class ElevChangedPartsAssayController : BaseAdminController
     /// Editing, adding, listing and deleting line items are all gated by the create permission, not
     /// the edit or delete ones, so a user who may create records may also change their line items.
     /// </summary>
+    [HttpPost]
     public virtual async Task<IActionResult> ElevChangedPartsAssayDetailUpdate(ElevChangedPartsAssayDetailModel model)
     {
         // A missing line item throws instead of redirecting, since the caller is a grid request
