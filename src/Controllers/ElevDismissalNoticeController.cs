@@ -281,8 +281,9 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
         }
 
         /// <summary>
-        /// Unlike the other actions here this one logs no activity and accepts any HTTP verb.
+        /// Unlike the other actions here this one logs no activity.
         /// </summary>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevDismissalNoticeDetailUpdate(ElevDismissalNoticeDetailModel model)
         {
             //check permission
