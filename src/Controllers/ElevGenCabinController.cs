@@ -162,8 +162,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             {
                 var elevGenCabin = model.ToEntity<elev_gen_cabin>();
                 // The product is read from the ProductId the form just mapped onto the entity, so
-                // the size always follows the product chosen in this request. The next line
-                // dereferences the result without a null check.
+                // the size always follows the product chosen in this request. When no product is
+                // found, the size is not set from a product.
                 var product = await _productService.GetProductByIdAsync(elevGenCabin.ProductId);
 
                 // InternalSize is a text snapshot of the linked product's Length, Width and Height
@@ -171,7 +171,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 // product of 2.10 x 1.40 x 2.30 it reads "الطول: 2.10, العرض:1.40, الارتفاع:2.30".
                 // Editing the product's dimensions later does not change this value; the cabin has
                 // to be saved again to pick them up.
-                elevGenCabin.InternalSize = $"الطول: {product.Length}, العرض:{product.Width}, الارتفاع:{product.Height}";
+                if (product != null)
+                    elevGenCabin.InternalSize = $"الطول: {product.Length}, العرض:{product.Width}, الارتفاع:{product.Height}";
                 await _elevGenCabinService.InsertElevGenCabinAsync(elevGenCabin);
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevGenCabin",
@@ -238,10 +239,11 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 elevGenCabin = model.ToEntity(elevGenCabin);
                 var product = await _productService.GetProductByIdAsync(elevGenCabin.ProductId);
 
-                // Rebuilt on every save from the product currently linked, so changing ProductId
+                // Rebuilt on every save from the product currently linked, when it exists, so changing ProductId
                 // on edit also replaces the stored size. Any InternalSize value posted in the form
                 // is overwritten here.
-                elevGenCabin.InternalSize = $"الطول: {product.Length}, العرض:{product.Width}, الارتفاع:{product.Height}";
+                if (product != null)
+                    elevGenCabin.InternalSize = $"الطول: {product.Length}, العرض:{product.Width}, الارتفاع:{product.Height}";
                 await _elevGenCabinService.UpdateElevGenCabinAsync(elevGenCabin);
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevGenCabin",
@@ -414,6 +416,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
         /// Called by the inline grid editor. The row is loaded first and the model is mapped onto
         /// it, so columns the grid does not post keep their stored values.
         /// </summary>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevGenCabinProductUpdate(ElevGenCabinProductModel model)
         {
             //validate permission
