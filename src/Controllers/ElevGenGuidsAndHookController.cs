@@ -260,6 +260,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers {
         /// Updates one product link from an inline grid edit and returns an empty JSON result for
         /// the grid.
         /// </summary>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevGenGuidsAndHookProductUpdate(ElevGenGuidsAndHookProductModel model) {
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageElevatorCollectHookAndGuids))
                 return AccessDeniedView();
