@@ -179,8 +179,10 @@ public class ElevMaintenanceContractValueController : BaseAdminController
     {
         var elevMaintenanceContractValue = await _elevMaintenanceContractValueService.GetElevMaintenanceContractValueByIdAsync(elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId);
         var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id);
-        // The null-conditional yields an int? that the cast then converts to int. A contract with
-        // no customer cannot reach the lookup with a null id.
+        // The null-conditional yields an int? that the cast then converts to int. A contract value
+        // with no maintenance contract returns before the lookup.
+        if (elevMaintenanceContract == null)
+            return;
         var customer = await _customerService.GetCustomerByIdAsync((int)elevMaintenanceContract?.CustomerId);
 
         await _supportRequestsMessageService.SendNotifyCustomerThanksForPayMaintenanceInstalment(elevMaintenanceContractValueDetail, _localizationSettings.DefaultAdminLanguageId, customer);
@@ -586,6 +588,7 @@ public class ElevMaintenanceContractValueController : BaseAdminController
             // with the submitted value. The comparison below needs the old id to find a replaced
             // or removed picture.
             int prevPictureId = elevMaintenanceContractValueDetail.PictureId;
+            var originalPaidOff = elevMaintenanceContractValueDetail.PaidOff;
 
             elevMaintenanceContractValueDetail = model.ToEntity(elevMaintenanceContractValueDetail);
             // Every successful save of this form stamps PayOffDate with today's UTC date, whether
@@ -603,11 +606,9 @@ public class ElevMaintenanceContractValueController : BaseAdminController
             await UpdatePictureSeoNamesAsync(elevMaintenanceContractValueDetail);
 
             // Notifications go out only when the instalment moves from unpaid to paid. The
-            // "before" state is read from TempData, which the GET action filled with the stored
-            // PaidOff value when the form was rendered. Saving an instalment that was already
-            // paid, or clearing the flag, sends nothing. TempData is read here, so the value is
-            // consumed: a second post of the same form finds no stored flag.
-            if (!(bool)TempData["paidOff"] && model.PaidOff)
+            // "before" state is the PaidOff value stored before this save. Saving an instalment
+            // that was already paid, or clearing the flag, sends nothing.
+            if (!originalPaidOff && model.PaidOff)
             {
                 await NotifyOwnerGroupThatCustomerPayMaintenanceInstalmentAsync(elevMaintenanceContractValueDetail);
                 await NotifyContractGroupThatCustomerPayMaintenanceInstalmentAsync(elevMaintenanceContractValueDetail);
@@ -670,15 +671,14 @@ public class ElevMaintenanceContractValueController : BaseAdminController
             // The picture id is captured before ToEntity overwrites it, so a replaced or cleared
             // picture can be found and deleted after the update.
             int prevPictureId = elevMaintenanceContractValueDetail.PictureId;
+            // The stored PaidOff flag is captured into a local before ToEntity overwrites it, so
+            // the unpaid-to-paid check below compares against the state before this save.
+            var originalPaidOff = elevMaintenanceContractValueDetail.PaidOff;
 
             elevMaintenanceContractValueDetail = model.ToEntity(elevMaintenanceContractValueDetail);
             // PayOffDate is set to the UTC date on every save of this form. It is the value
             // persisted by the update that follows.
             elevMaintenanceContractValueDetail.PayOffDate = DateTime.UtcNow.Date;
-            // The rendered-time PaidOff flag is captured into a local before the update. The
-            // unpaid-to-paid check below compares against the state the user saw, not the entity
-            // just overwritten by ToEntity.
-            var originalPaidOff = (bool)TempData["paidOff"];
             await _elevMaintenanceContractValueDetailService.UpdateElevMaintenanceContractValueDetailAsync(elevMaintenanceContractValueDetail);
 
             // delete an old picture (if deleted or updated)
