@@ -304,6 +304,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
         /// <param name="model">Elev Material Request detail model</param>
         /// <returns>Empty JSON result</returns>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevMaterialRequestDetailUpdate(ElevMaterialRequestDetailModel model)
         {
             // The access check answers with a view even though the grid expects JSON, so a denied
