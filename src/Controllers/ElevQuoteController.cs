@@ -447,11 +447,11 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             if (elevQuote == null || elevQuote.Deleted)
                 return RedirectToAction("List");
             
-            if (!_ixtetiaSettings.QuoteAutomaticNumbering && (string)TempData["OriginalQuoteNumber"] != model.QuoteId)
+            if (!_ixtetiaSettings.QuoteAutomaticNumbering)
             {
                 // Validate if user insert quote number that is unique
                 var existQuote = await _elevQuoteService.GetQuoteByQuoteIdAsync(model.QuoteId);
-                if (existQuote != null)
+                if (existQuote != null && existQuote.Id != elevQuote.Id)
                 {
                     ModelState.AddModelError(string.Empty, "رقم عرض السعر مدخل مسبقا، الرجاء اختيار رقم آخر");
                 }
@@ -459,6 +459,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var originalApprovedByCustomer = elevQuote.ApprovedByCustomer;
+                var originalApprovedByOwner = elevQuote.ApprovedByOwner;
                 elevQuote = model.ToEntity(elevQuote);
                 elevQuote.QouteStartDateUtc =
                     _dateTimeHelper.ConvertToUtcTime(model.QouteStartDateUtc, DateTimeKind.Local);
@@ -468,8 +470,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
                 
                 // Notify Owner LevQuote
-                var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
-                var originalApprovedByOwner = (bool)TempData["ApprovedByOwner"];
                 if (!originalApprovedByCustomer && model.ApprovedByCustomer)
                 {
                     await NotifyOwnerGroupThatCustomerSignQuote(elevQuote);
