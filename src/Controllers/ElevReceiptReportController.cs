@@ -293,6 +293,8 @@ public class ElevReceiptReportController : BaseAdminController
 
         if (ModelState.IsValid)
         {
+            var originalApprovedByCustomer = elevReceiptReport.ApprovedByCustomer;
+            var originalApprovedByOwner = elevReceiptReport.ApprovedByOwner;
             elevReceiptReport = model.ToEntity(elevReceiptReport);
 
             //fill the CustomerId from contract record
@@ -301,8 +303,6 @@ public class ElevReceiptReportController : BaseAdminController
 
             await _elevReceiptReportService.UpdateElevReceiptReportAsync(elevReceiptReport);
             //Send Email when Customer Sign Off for the first time
-            var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
-            var originalApprovedByOwner = (bool)TempData["ApprovedByOwner"];
             if (!originalApprovedByCustomer && model.ApprovedByCustomer)
             {
                 await NotifyOwnerGroupThatCustomerSignReceiptReport(elevReceiptReport);
@@ -371,10 +371,18 @@ public class ElevReceiptReportController : BaseAdminController
 
         if (ModelState.IsValid)
         {
+            var currentCustomer = await _workContext.GetCurrentCustomerAsync();
+            if (elevReceiptReport.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
+                return AccessDeniedView();
+
+            var originalApprovedByCustomer = elevReceiptReport.ApprovedByCustomer;
+            var originalCustomerId = elevReceiptReport.CustomerId;
+            model.ApprovedByOwner = elevReceiptReport.ApprovedByOwner;
+            model.ContractId = elevReceiptReport.ContractId;
             elevReceiptReport = model.ToEntity(elevReceiptReport);
+            elevReceiptReport.CustomerId = originalCustomerId;
             await _elevReceiptReportService.UpdateElevReceiptReportAsync(elevReceiptReport);
             //Send Email when Customer Sign Off for the first time
-            var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
             if (!originalApprovedByCustomer && model.ApprovedByCustomer)
             {
                 await NotifyOwnerGroupThatCustomerSignReceiptReport(elevReceiptReport);
