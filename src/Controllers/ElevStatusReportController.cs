@@ -265,6 +265,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
         /// Changing, adding and removing spare part lines is checked against the create permission,
         /// not the edit permission.
         /// </summary>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevStatusReportChangedItemUpdate(ElevStatusReportChangedItemModel model)
         {
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenanceStatusReportCreate))
