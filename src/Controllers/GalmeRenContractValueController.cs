@@ -282,7 +282,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 }
             }
 
-            return Json(subStages);
+            return Json(result);
         }
 
         #endregion
@@ -644,9 +644,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             //prepare model
             var model = await _galmeRenContractValueModelFactory.PrepareGalmeRenContractValueDetailModelAsync(null, galmeRenContractValue, galmeRenContractValueDetail, false);
-            // This stores the paid state the form was opened with. The POST compares against it to
-            // detect the first switch to paid, so the POST must follow this GET within the same
-            // TempData lifetime.
+            // This stores the paid state the form was opened with.
             TempData["paidOff"] = model.PaidOff;
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/GalmeRenContractValue/EditInstalment.cshtml", model);
         }
@@ -672,6 +670,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 // Read the picture id before ToEntity overwrites it from the posted model.
                 // Otherwise the old picture could not be found for deletion below.
                 var prevPictureId = galmeRenContractValueDetail.PictureId;
+                var prevPaidOff = galmeRenContractValueDetail.PaidOff == true;
                 galmeRenContractValueDetail = model.ToEntity(galmeRenContractValueDetail);
                 // This action sets the pay-off date to today's UTC date on every valid save,
                 // whether or not the paid flag changed. The time part is dropped.
@@ -688,11 +687,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 }
 
                 await UpdatePictureSeoNamesAsync(galmeRenContractValueDetail);
-                // Only the switch from unpaid to paid sends mail. TempData["paidOff"] holds the
-                // PaidOff value captured when the GET action showed this form, not the value in
-                // the database now. Saving a paid instalment again, or un-marking it, notifies no
-                // one.
-                if (!(bool)TempData["paidOff"] && model.PaidOff)
+                // Only the switch from unpaid to paid sends mail. prevPaidOff holds the PaidOff
+                // value stored before this save. Saving a paid instalment again, or un-marking it,
+                // notifies no one.
+                if (!prevPaidOff && model.PaidOff)
                 {
                     //notify ownergroup that customer pay instalment
 
@@ -739,8 +737,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             //prepare model
             var model = await _galmeRenContractValueModelFactory.PrepareGalmeRenContractValueDetailModelAsync(null, galmeRenContractValue, galmeRenContractValueDetail, false);
-            // This stores the paid state the form was opened with, for the POST's switch-to-paid
-            // check.
+            // This stores the paid state the form was opened with.
             TempData["paidOff"] = model.PaidOff;
             // The Referer header is carried in the form as ReturnUrl, so the POST can send staff
             // back to the page they came from.
@@ -768,10 +765,11 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             if (ModelState.IsValid)
             {
                 var prevPictureId = galmeRenContractValueDetail.PictureId;
+                var storedPaidOff = galmeRenContractValueDetail.PaidOff == true;
                 galmeRenContractValueDetail = model.ToEntity(galmeRenContractValueDetail);
-                // The paid state comes from the GET request, through TempData. Both the PayOffDate
+                // The paid state is the one stored before this save. Both the PayOffDate
                 // stamp and the notifications below depend on this one captured value.
-                var originalPaidOff = (bool)TempData["paidOff"];
+                var originalPaidOff = storedPaidOff;
                 // Unlike EditInstalment, the pay-off date is set only on the first switch from
                 // unpaid to paid. Later saves keep the date already stored.
                 if (!originalPaidOff && model.PaidOff)
