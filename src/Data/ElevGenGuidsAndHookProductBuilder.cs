@@ -16,9 +16,9 @@ public class ElevGenGuidsAndHookProductBuilder : NopEntityBuilder<elev_gen_guids
         // No unique key covers the pair, so duplicate links are possible.
         table.WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("ElevGenGuidsAndHookId")
             .AsInt32()
-            .ForeignKey<elev_gen_guids_and_hook>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<elev_gen_guids_and_hook>(onDelete: System.Data.Rule.Cascade);
     }
 }
