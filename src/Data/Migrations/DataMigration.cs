@@ -36,7 +36,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
         /// so if one fails the rows already inserted stay in place, and a later run skips them by
         /// name.
         /// </summary>
-        public override async void Up()
+        public override void Up()
         {
             // The table is a query source, not a snapshot. Each Any() below runs a fresh query, so
             // an insert made earlier in this method is seen by every later check.
