@@ -74,7 +74,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Data.Migrations
                 // in the else branch. A table created just above gets its columns from the entity
                 // mapping, so it does not pass through this step.
                 if (!Schema.Table(NameCompatibilityManager.GetTableName(typeof(elev_quote))).Column("EmployeeId").Exists())
-                    Create.Column("EmployeeId").OnTable(NameCompatibilityManager.GetTableName(typeof(elev_quote))).AsInt32();
+                    Create.Column("EmployeeId").OnTable(NameCompatibilityManager.GetTableName(typeof(elev_quote))).AsInt32().WithDefaultValue(0);
             }
             
             if (!Schema.Table(NameCompatibilityManager.GetTableName(typeof(elev_bank))).Exists())
