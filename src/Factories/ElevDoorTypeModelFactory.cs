@@ -75,7 +75,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
         {
             // A product counts as in stock only when its total stock quantity is above zero, so
             // zero or negative stock reads as not in stock.
-            return await _productService.GetTotalStockQuantityAsync(await _productService.GetProductByIdAsync(productId)) > 0;
+            var product = await _productService.GetProductByIdAsync(productId);
+            return product != null && await _productService.GetTotalStockQuantityAsync(product) > 0;
         }
 
         #region Elev Door Type
