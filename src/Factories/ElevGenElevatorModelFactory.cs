@@ -167,28 +167,26 @@ public class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
                 var elevGenElevatorModel = elevGenElevator.ToModel<ElevGenElevatorModel>();
                 //CustomerID
                 var customerId = await _elevQuoteService.GetElevQuoteByIdAsync(elevGenElevatorModel.QuoteId);
-                // This reads CustomerId from the quote with no null check, so an entry whose
-                // QuoteId has no matching quote throws here and the whole page fails.
-                elevGenElevatorModel.CustomerId = customerId.CustomerId;
+                // An entry whose QuoteId has no matching quote is shown without a customer.
+                elevGenElevatorModel.CustomerId = customerId?.CustomerId ?? 0;
 
                 //customerName
                 var customerFullName = await _customerService.GetCustomerByIdAsync(elevGenElevatorModel.CustomerId);
-                // The customer lookup result goes straight into the full-name call; what an
-                // unknown CustomerId yields depends on the customer service.
-                var name = await _customerService.GetCustomerFullNameAsync(customerFullName);
+                // The full name is only asked for when the customer lookup found a customer.
+                var name = customerFullName == null ? null : await _customerService.GetCustomerFullNameAsync(customerFullName);
                 elevGenElevatorModel.CustomerName = name;
 
                 //elevGenElevatorModel
-                elevGenElevatorModel.ProductName = (await _productService.GetProductByIdAsync(elevGenElevator.ProductId)).Name;
+                elevGenElevatorModel.ProductName = (await _productService.GetProductByIdAsync(elevGenElevator.ProductId))?.Name;
 
                 //ElevMachineName
-                elevGenElevatorModel.ElevMachineName = (await _elevMachineTypeService.GetElevMachineTypeByIdAsync(elevGenElevator.ElevMachineId)).Name;
+                elevGenElevatorModel.ElevMachineName = (await _elevMachineTypeService.GetElevMachineTypeByIdAsync(elevGenElevator.ElevMachineId))?.Name;
 
                 //elevTypeName
-                elevGenElevatorModel.ElevTypeName = (await _elevTypeService.GetElevTypeByIdAsync(elevGenElevator.ElevTypeId)).Name;
+                elevGenElevatorModel.ElevTypeName = (await _elevTypeService.GetElevTypeByIdAsync(elevGenElevator.ElevTypeId))?.Name;
 
                 //elevBuildTypeName
-                elevGenElevatorModel.ElevBuildTypeName = (await _elevBuildTypeService.GetElevBuildTypeByIdAsync(elevGenElevator.ElevBuildTypeId)).Name;
+                elevGenElevatorModel.ElevBuildTypeName = (await _elevBuildTypeService.GetElevBuildTypeByIdAsync(elevGenElevator.ElevBuildTypeId))?.Name;
 
                 return elevGenElevatorModel;
             });
