@@ -187,7 +187,9 @@ public class ElevGenEmergencySecurityModelFactory : IElevGenEmergencySecurityMod
 
         //get ElevGenEmergencySecurity
         var elevGenEmergencySecurities = await _elevGenEmergencySecurityService.GetAllElevGenEmergencySecuritysAsync(
-            searchTitle: searchModel.SearchTitle);
+            searchTitle: searchModel.SearchTitle,
+            pageIndex: searchModel.Page - 1,
+            pageSize: searchModel.PageSize);
 
         //prepare list model
         var model = new ElevGenEmergencySecurityListModel().PrepareToGrid(searchModel, elevGenEmergencySecurities, () =>
