@@ -175,10 +175,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     model = elevGenExternalDoor.ToModel<ElevGenExternalDoorModel>();
                 }
 
-                // Name and Description are re-formatted with the same flags as in the list, even
-                // when the caller supplied the model.
-                model.Name= _htmlFormatter.FormatText(elevGenExternalDoor.Name, false, true, false, false, false, false);
-                model.Description= _htmlFormatter.FormatText(elevGenExternalDoor.Description, false, true, false, false, false, false);
+                // Name and Description are taken from the entity as stored, without HTML
+                // formatting, even when the caller supplied the model.
+                model.Name= elevGenExternalDoor.Name;
+                model.Description= elevGenExternalDoor.Description;
                 // Both linked names are looked up by id, just as they are for list rows.
                 model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId)).Name;
                 model.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId)).Name;
