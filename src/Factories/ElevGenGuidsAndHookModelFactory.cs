@@ -228,8 +228,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             //get elevGenGuidsAndHooks
             var elevGenGuidsAndHooks = await _elevGenGuidsAndHookService.GetAllElevGenGuidsAndHooksAsync(
                 searchModel.SearchTitle,
-                 0,
-                 int.MaxValue);
+                 searchModel.Page - 1,
+                 searchModel.PageSize);
 
             //prepare grid model
             var model = new ElevGenGuidsAndHookListModel().PrepareToGrid(searchModel, elevGenGuidsAndHooks, () =>
