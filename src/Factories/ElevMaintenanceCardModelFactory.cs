@@ -195,7 +195,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                 searchText: searchModel.SearchText);
 
             // Paging runs on the full filtered result, so the page count includes cards that the
-            // projection below later turns into null rows.
+            // projection below later drops.
             var elevMaintenanceCards = cardsList.ToPagedList(searchModel);
 
             //prepare list model
@@ -232,9 +232,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     }
                     else
                     {
-                        // A card with no resolvable customer becomes a null entry in the grid data
-                        // instead of being skipped, so the page keeps its size but holds an empty
-                        // item.
+                        // A card with no resolvable customer yields null and is left out of the
+                        // grid data below.
                         return null;
                     }
 
@@ -249,7 +248,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     elevMaintenanceCardModel.MaintenanceEndDateString = elevMaintenanceCard.MaintenanceEndDateUtc.ToString("dd-MMM-yyyy");                    
 
                     return elevMaintenanceCardModel;
-                });
+                }).Where(cardModel => cardModel != null);
             });
 
             return model;
@@ -376,12 +375,12 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     else if (elevMaintenanceCard.InstallContractId != null && elevMaintenanceCard.InstallContractId > 0)
                     {
                         var outContract = await _elevContractService.GetElevContractByIdAsync(elevMaintenanceCard.InstallContractId ?? 0);
-                        customerId = outContract.CustomerId;
+                        customerId = outContract?.CustomerId ?? 0;
                     }
                     else if (elevMaintenanceCard.MaintenanceContractId != null && elevMaintenanceCard.MaintenanceContractId > 0)
                     {
                         var outMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCard.MaintenanceContractId ?? 0);
-                        customerId = outMaintenanceContract.CustomerId;
+                        customerId = outMaintenanceContract?.CustomerId ?? 0;
                     }
 
                     
