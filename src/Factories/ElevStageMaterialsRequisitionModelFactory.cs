@@ -230,10 +230,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     var elevGenElevator = (await _elevGenElevatorService.GetElevGenElevatorByIdAsync(elevStageMaterialsRequisition.ElevGenElevatorId));
                     elevStageMaterialsRequisitionModel.ElevGenElevatorName = elevGenElevator?.Name;
                     var stageDetail = (await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.StageId));
-                    // The stage detail is dereferenced without a null check, so a requisition
-                    // whose StageId no longer resolves throws rather than showing an empty stage
-                    // name.
-                    var stageTypeName = (await _elevStageTypeService.GetElevStageTypeByIdAsync(stageDetail.ElevStageTypeId))?.Name;
+                    // A requisition whose StageId no longer resolves shows an empty stage name.
+                    var stageTypeName = stageDetail == null ? null : (await _elevStageTypeService.GetElevStageTypeByIdAsync(stageDetail.ElevStageTypeId))?.Name;
                     elevStageMaterialsRequisitionModel.StageName = stageTypeName;
                     elevStageMaterialsRequisitionModel.ContractName = (await _elevContractService.GetElevContractByIdAsync(elevStageMaterialsRequisition.ContractId))?.Title;
                     var technician = await _customerService.GetCustomerByIdAsync(elevStageMaterialsRequisition.TechnicianId);
