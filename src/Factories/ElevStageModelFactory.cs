@@ -120,8 +120,8 @@ public class ElevStageModelFactory : IElevStageModelFactory
         // PrepareElevStageListModelAsync: 0 means all, 1 means stopped true, 2 means stopped
         // false.
         searchModel.AvailableStopedOptions.Add(new SelectListItem { Value = "0", Text = await _localizationService.GetResourceAsync("Admin.Catalog.Categories.List.SearchPublished.All") });
-        searchModel.AvailableStopedOptions.Add(new SelectListItem { Value = "1", Text = await _localizationService.GetResourceAsync("Plugins.FenriNia.Ixtetia.Admin.elev_stage.WorkingStages") });
-        searchModel.AvailableStopedOptions.Add(new SelectListItem { Value = "2", Text = await _localizationService.GetResourceAsync("Plugins.FenriNia.Ixtetia.Admin.elev_stage.StoppedStages") });
+        searchModel.AvailableStopedOptions.Add(new SelectListItem { Value = "2", Text = await _localizationService.GetResourceAsync("Plugins.FenriNia.Ixtetia.Admin.elev_stage.WorkingStages") });
+        searchModel.AvailableStopedOptions.Add(new SelectListItem { Value = "1", Text = await _localizationService.GetResourceAsync("Plugins.FenriNia.Ixtetia.Admin.elev_stage.StoppedStages") });
 
         // Same value contract as the stopped options: 1 means finished true, 2 means finished
         // false, 0 means no filter.
