@@ -76,7 +76,10 @@ public class ElevStopTypeModelFactory : IElevStopTypeModelFactory
     /// </summary>
     protected virtual async Task<bool> CheckProductInStoreAsync(int productId)
     {
-        var productQuantity = await _productService.GetTotalStockQuantityAsync(await _productService.GetProductByIdAsync(productId));
+        var product = await _productService.GetProductByIdAsync(productId);
+        if (product == null)
+            return false;
+        var productQuantity = await _productService.GetTotalStockQuantityAsync(product);
         return productQuantity > 0;
     }
     public virtual Task<ElevStopTypeSearchModel> PrepareElevStopTypeSearchModelAsync(ElevStopTypeSearchModel searchModel)
