@@ -108,10 +108,11 @@ public class GalmeRenWarrentyModelFactory : IGalmeRenWarrentyModelFactory
                 //fill in model values from the entity
                 var galmeRenWarrentyModel = galmeRenWarrenty.ToModel<GalmeRenWarrentyModel>();
 
-                // These assignments write back to the entity, not to the returned row model. They
-                // throw if either date is null.
-                galmeRenWarrenty.WarrentyStartDateUtc = galmeRenWarrenty.WarrentyStartDateUtc.Value;
-                galmeRenWarrenty.WarrentyMachineEndDateUtc = galmeRenWarrenty.WarrentyMachineEndDateUtc.Value;
+                // Set dates on the returned row model in user time; unset dates are left as mapped.
+                if (galmeRenWarrenty.WarrentyStartDateUtc.HasValue)
+                    galmeRenWarrentyModel.WarrentyStartDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(galmeRenWarrenty.WarrentyStartDateUtc.Value, DateTimeKind.Utc);
+                if (galmeRenWarrenty.WarrentyMachineEndDateUtc.HasValue)
+                    galmeRenWarrentyModel.WarrentyEndDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(galmeRenWarrenty.WarrentyMachineEndDateUtc.Value, DateTimeKind.Utc);
                 return galmeRenWarrentyModel;
             });
         });
