@@ -272,7 +272,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia
         #region ProductElevStopType
 
 
-        public static CacheKey ProductElevStopTypesByProductCacheKey => new CacheKey("Nop.productelevestoptype.byproduct.{0}", ProductElevStopTypesByProductPrefix);
+        public static CacheKey ProductElevStopTypesByProductCacheKey => new CacheKey("Nop.productelevstoptype.byproduct.{0}", ProductElevStopTypesByProductPrefix);
         public static string ProductElevStopTypesByProductPrefix => "Nop.productelevstoptype.byproduct.{0}";
 
         #endregion
