@@ -41,11 +41,16 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
             DateTime? startRangeUtc = null, DateTime? endRangeUtc = null, int elevReceiptReportId = 0, string searchText = null, int pageIndex = 0,
             int pageSize = int.MaxValue)
         {
-            // The date range arguments are accepted but no filter in this query uses them, so they
-            // do not narrow the result.
+            // The date range arguments narrow the result by creation time.
             return await _elevWarrantyMaintenanceCertificateRepository.GetAllPagedAsync(query =>
             {
 
+
+                //filter by date range
+                if (startRangeUtc.HasValue)
+                    query = query.Where(pr => startRangeUtc.Value <= pr.CreatedOnUtc);
+                if (endRangeUtc.HasValue)
+                    query = query.Where(pr => endRangeUtc.Value >= pr.CreatedOnUtc);
 
                 //filter by customer
                 if (customerId != 0)
