@@ -92,21 +92,20 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
 
             // Keeps only details whose GalmeRenContractValueId equals the GalmeRenContractValueId of
             // a contract owned by this customer, which narrows the query built so far. If several
-            // contracts share one value id, the inner join repeats each matching detail once per
-            // contract.
+            // contracts share one value id, each matching detail is still returned once.
             if(customerId > 0)
-                elevSkus=(from con in elevConracts join c in customers on con.CustomerId equals c.Id where c.Id == customerId select con).Join(elevSkus,cc=>cc.GalmeRenContractValueId,q => q.GalmeRenContractValueId,(cc,q)=>q);
+                elevSkus=elevSkus.Where(q => (from con in elevConracts join c in customers on con.CustomerId equals c.Id where c.Id == customerId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
 
-            // Applied after the customer join, so both filters hold together: the detail must
+            // Applied after the customer filter, so both filters hold together: the detail must
             // belong to a contract of the given corporation too. A corporation with no contracts
             // yields an empty page.
             if(searchCorporationId>0)
-                elevSkus= (from con in elevConracts join c in elevCorporates on con.CorporateId equals c.Id where c.Id == searchCorporationId select con).Join(elevSkus,cc=>cc.GalmeRenContractValueId,q => q.GalmeRenContractValueId,(cc,q)=>q);
+                elevSkus= elevSkus.Where(q => (from con in elevConracts join c in elevCorporates on con.CorporateId equals c.Id where c.Id == searchCorporationId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
 
             // The store filter narrows the same chain again. Zero or a negative id means "all
             // stores", like the other identifier filters.
             if(storeId>0)
-                elevSkus= (from con in elevConracts join s in stores on con.StoreId equals s.Id where s.Id == storeId select con).Join(elevSkus,cc=>cc.GalmeRenContractValueId,q => q.GalmeRenContractValueId,(cc,q)=>q);
+                elevSkus= elevSkus.Where(q => (from con in elevConracts join s in stores on con.StoreId equals s.Id where s.Id == storeId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
 
 
             // DueDate alone can tie, so Id is the secondary key that keeps paging stable. Without
