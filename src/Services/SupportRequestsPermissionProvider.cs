@@ -51,10 +51,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         public static readonly PermissionRecord ManageContractPayments = new() { Name = "تسديد دفعة عقد تركيب", SystemName = "ManageContractPayments", Category = "ContractOperations" };
 
         public static readonly PermissionRecord ManageContractExtensionList = new() { Name = "استعراض ملاحق عقود التركيب", SystemName = "TalnotraQuote", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageContractExtensionCreate = new() { Name = "إنشاء ملحق عقد تركيب", SystemName = "TalnotraQuote", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageContractExtensionEdit = new() { Name = "تعديل ملحق عقد تركيب", SystemName = "TalnotraQuote", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageContractExtensionDelete = new() { Name = "حذف ملحق عقد تركيب", SystemName = "TalnotraQuote", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageContractExtensionPrint = new() { Name = "طباعة ملحق عقد تركيب", SystemName = "TalnotraQuote", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageContractExtensionCreate = new() { Name = "إنشاء ملحق عقد تركيب", SystemName = "ManageContractExtensionCreate", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageContractExtensionEdit = new() { Name = "تعديل ملحق عقد تركيب", SystemName = "ManageContractExtensionEdit", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageContractExtensionDelete = new() { Name = "حذف ملحق عقد تركيب", SystemName = "ManageContractExtensionDelete", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageContractExtensionPrint = new() { Name = "طباعة ملحق عقد تركيب", SystemName = "ManageContractExtensionPrint", Category = "ContractOperations" };
 
 
         /// <summary>
@@ -200,10 +200,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
 
         // Maintenance Status Report 
 
-        public static readonly PermissionRecord ManageMaintenanceStatusReportList = new() { Name = "استعراض تقارير حالات المصاعد", SystemName = "ManageMaintenanceMaterialRequestDeleteProduct", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageMaintenanceStatusReportCreate = new() { Name = "إضافة تقرير حالة مصعد", SystemName = "ManageMaintenanceMaterialRequestDeleteProduct", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageMaintenanceStatusReportEdit = new() { Name = "تعديل تقرير حالة مصعد", SystemName = "ManageMaintenanceMaterialRequestDeleteProduct", Category = "ContractOperations" };
-        public static readonly PermissionRecord ManageMaintenanceStatusReportDelete = new() { Name = "حذف تقرير حالة مصعد", SystemName = "ManageMaintenanceMaterialRequestDeleteProduct", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageMaintenanceStatusReportList = new() { Name = "استعراض تقارير حالات المصاعد", SystemName = "ManageMaintenanceStatusReportList", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageMaintenanceStatusReportCreate = new() { Name = "إضافة تقرير حالة مصعد", SystemName = "ManageMaintenanceStatusReportCreate", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageMaintenanceStatusReportEdit = new() { Name = "تعديل تقرير حالة مصعد", SystemName = "ManageMaintenanceStatusReportEdit", Category = "ContractOperations" };
+        public static readonly PermissionRecord ManageMaintenanceStatusReportDelete = new() { Name = "حذف تقرير حالة مصعد", SystemName = "ManageMaintenanceStatusReportDelete", Category = "ContractOperations" };
 
         // Maintenance Assay 
 
