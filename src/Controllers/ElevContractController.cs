@@ -406,20 +406,22 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 return RedirectToAction("List");
 
             // Normalize contract number
-            if (!_ixtetiaSettings.InstallContractAutomaticNumbering && (string)TempData["OriginalContractNumber"] != model.ContractNum)
+            if (!_ixtetiaSettings.InstallContractAutomaticNumbering)
             {
                 // Contract number changed manually by user
                 // we need to check to make sure the new contract's number is UNIQUE
                 var checkContract =
                     await _elevContractService.GetContractByContractNumAsync(model.ContractNum);
                 
-                if (checkContract != null )
+                if (checkContract != null && checkContract.Id != elevContract.Id)
                     ModelState.AddModelError(string.Empty,
                         "رقم العقد مدخل مسبقا، الرجاء اختيار رقم آخر");
             }
 
             if (ModelState.IsValid)
             {
+                var originalApprovedByCustomer = elevContract.ApprovedByCustomer;
+                var originalApprovedByOwner = elevContract.ApprovedByOwner;
                 elevContract = model.ToEntity(elevContract);
                 elevContract.ContractDateUtc = _dateTimeHelper.ConvertToUtcTime((DateTime)model.ContractDateUtc, DateTimeKind.Local);
                 var quote = await _elevQuoteService.GetElevQuoteByIdAsync(elevContract.QuoteId);
@@ -429,9 +431,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
                 await _elevContractService.UpdateElevContractAsync(elevContract);
 
-                var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
-                var originalApprovedByOwner = (bool)TempData["ApprovedByOwner"];
-                
                 // Check what's going on based on checkboxes checked
                 if (!originalApprovedByCustomer && model.ApprovedByCustomer)
                 {
@@ -501,11 +500,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var originalApprovedByCustomer = elevContract.ApprovedByCustomer;
                 elevContract = model.ToEntity(elevContract);
                 await _elevContractService.UpdateElevContractAsync(elevContract);
 
-                var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
-                 
                 // Check what's going on based on checkboxes checked
                 if ( !originalApprovedByCustomer && model.ApprovedByCustomer)
                 {                    

@@ -897,10 +897,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                bool origioncustomerSignature = elevMaintenanceCardVisit.CustomerSignature == true;
+
                 //fill entity from model
                 elevMaintenanceCardVisit = model.ToEntity(elevMaintenanceCardVisit);
-
-                bool origioncustomerSignature = (bool)TempData["CustomerSignature"];
 
                 await _elevMaintenanceCardService.UpdateElevMaintenanceCardVisitsAsync(elevMaintenanceCardVisit);
 

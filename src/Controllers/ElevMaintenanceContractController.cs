@@ -572,10 +572,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             #region Check Maintenance Contract Num
 
-            if (!_ixtetiaSettings.MaintenanceContractAutomaticNumbering && (string)TempData["OriginalContractNumber"] != model.MaintenanceContractNum)
+            if (!_ixtetiaSettings.MaintenanceContractAutomaticNumbering)
             {
                 var contractNum0 = await _elevMaintenanceContractService.GetMaintenanceContractByContractNumAsync(model.MaintenanceContractNum);
-                if (contractNum0 != null)
+                if (contractNum0 != null && contractNum0.Id != elevMaintenanceContract.Id)
                 {
                     ModelState.AddModelError(string.Empty, "رقم عقد الصيانة مدخل مسبقا، الرجاء اختيار رقم آخر");
                 }
@@ -585,15 +585,14 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var originalApprovedByCustomer = elevMaintenanceContract.ApprovedByCustomer;
+                var originalApprovedByOwner = elevMaintenanceContract.ApprovedByOwner;
                 elevMaintenanceContract = model.ToEntity(elevMaintenanceContract);
                 elevMaintenanceContract.MaintenanceContractDateUtc = model.MaintenanceContractDateUtc;
                 elevMaintenanceContract.MaintenanceContractStartDateUtc = model.MaintenanceContractStartDateUtc;
                 elevMaintenanceContract.MaintenanceContractEndDateUtc = model.MaintenanceContractEndDateUtc;
                 await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);
 
-
-                var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
-                var originalApprovedByOwner = (bool)TempData["ApprovedByOwner"];
 
                 if (!originalApprovedByCustomer && model.ApprovedByCustomer)
                 {
@@ -651,9 +650,9 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var originalApprovedByCustomer = elevMaintenanceContract.ApprovedByCustomer;
                 elevMaintenanceContract = model.ToEntity(elevMaintenanceContract);
                 await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);
-                var originalApprovedByCustomer = (bool)TempData["ApprovedByCustomer"];
 
                 if (!originalApprovedByCustomer && model.ApprovedByCustomer)
                 {

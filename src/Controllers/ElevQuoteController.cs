@@ -528,11 +528,11 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var approvedByCustomer = elevQuote.ApprovedByCustomer;
                 elevQuote = model.ToEntity(elevQuote);
                 await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
                 
                 // Notify Owner LevQuote
-                var approvedByCustomer = (bool)TempData["ApprovedByCustomer"];
                 if (!approvedByCustomer && model.ApprovedByCustomer)
                 {
                     await NotifyOwnerGroupThatCustomerSignQuote(elevQuote);
