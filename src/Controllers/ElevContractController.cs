@@ -500,6 +500,11 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var currentCustomer = await _workContext.GetCurrentCustomerAsync();
+                if (elevContract.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
+                    return AccessDeniedView();
+
+                model.ApprovedByOwner = elevContract.ApprovedByOwner;
                 var originalApprovedByCustomer = elevContract.ApprovedByCustomer;
                 elevContract = model.ToEntity(elevContract);
                 await _elevContractService.UpdateElevContractAsync(elevContract);

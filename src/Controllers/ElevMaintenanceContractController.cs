@@ -650,6 +650,12 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var currentCustomer = await _workContext.GetCurrentCustomerAsync();
+                if (elevMaintenanceContract.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
+                    return AccessDeniedView();
+
+                model.ApprovedByOwner = elevMaintenanceContract.ApprovedByOwner;
+                model.CustomerId = elevMaintenanceContract.CustomerId;
                 var originalApprovedByCustomer = elevMaintenanceContract.ApprovedByCustomer;
                 elevMaintenanceContract = model.ToEntity(elevMaintenanceContract);
                 await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);

@@ -528,6 +528,12 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             if (ModelState.IsValid)
             {
+                var currentCustomer = await _workContext.GetCurrentCustomerAsync();
+                if (elevQuote.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
+                    return AccessDeniedView();
+
+                model.ApprovedByOwner = elevQuote.ApprovedByOwner;
+                model.CustomerId = elevQuote.CustomerId;
                 var approvedByCustomer = elevQuote.ApprovedByCustomer;
                 elevQuote = model.ToEntity(elevQuote);
                 await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
