@@ -469,6 +469,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
         /// Inline grid edit of a single line item. It is gated by the create permission, not the
         /// edit one.
         /// </summary>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevStageMaterialsRequisitionDetailUpdate(
             ElevStageMaterialsRequisitionDetailModel model)
         {
