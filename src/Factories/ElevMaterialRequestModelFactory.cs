@@ -116,7 +116,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
         {
             // A product counts as in store only when its total stock quantity is strictly greater
             // than zero, so a stock of zero or a negative stock reports false.
-            return await _productService.GetTotalStockQuantityAsync(await _productService.GetProductByIdAsync(productId)) > 0;
+            var product = await _productService.GetProductByIdAsync(productId);
+            return product != null && await _productService.GetTotalStockQuantityAsync(product) > 0;
         }
 
         #endregion

@@ -88,7 +88,8 @@ public class ElevStageTypeModelFactory : IElevStageTypeModelFactory
         // The product is looked up by id first and its total stock across warehouses is compared
         // with zero, so a stage row whose product no longer exists depends on how the stock call
         // handles a null product.
-        return (await _productService.GetTotalStockQuantityAsync(await _productService.GetProductByIdAsync(productId))) > 0;
+        var product = await _productService.GetProductByIdAsync(productId);
+        return product != null && await _productService.GetTotalStockQuantityAsync(product) > 0;
     }
     #endregion
 
