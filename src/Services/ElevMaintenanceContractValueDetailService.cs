@@ -96,32 +96,31 @@ public class ElevMaintenanceContractValueDetailService : IElevMaintenanceContrac
 
         if (customerId > 0)
         {
-            // Each related filter rebuilds the query as contracts joined back to the current
-            // detail query on ElevMaintenanceContractValueId, so the customer, corporation and
-            // store filters stack with an AND on top of the date, paid and text filters already
-            // applied.
-            query = queryContract.Join(queryCustomer, con => con.CustomerId, c => c.Id, (con, c) => new { con, c })
+            // Each related filter keeps the details whose ElevMaintenanceContractValueId matches a
+            // contract of the customer, corporation or store, so the filters stack with an AND on
+            // top of the date, paid and text filters already applied.
+            query = query.Where(q => queryContract.Join(queryCustomer, con => con.CustomerId, c => c.Id, (con, c) => new { con, c })
                 .Where(h => h.c.Id == customerId)
-                .Select(h => h.con).Join(query, cc => cc.ElevMaintenanceContractValueId, q => q.ElevMaintenanceContractValueId, (cc, q) => q);
+                .Select(h => h.con).Any(cc => cc.ElevMaintenanceContractValueId == q.ElevMaintenanceContractValueId));
         }
 
         if (searchCorporationId > 0)
         {
             // A detail is kept only when its contract value id matches a contract of this
-            // corporation. If several contracts share one contract value id, the join can return
-            // the same detail more than once.
-            query = queryContract.Join(queryCorporation, con => con.CorporateId, c => c.Id, (con, c) => new { con, c })
+            // corporation. If several contracts share one contract value id, the detail is still
+            // returned once.
+            query = query.Where(q => queryContract.Join(queryCorporation, con => con.CorporateId, c => c.Id, (con, c) => new { con, c })
                 .Where(h => h.c.Id == searchCorporationId)
-                .Select(h => h.con).Join(query, cc => cc.ElevMaintenanceContractValueId, q => q.ElevMaintenanceContractValueId, (cc, q) => q);
+                .Select(h => h.con).Any(cc => cc.ElevMaintenanceContractValueId == q.ElevMaintenanceContractValueId));
         }
 
         if (storeId > 0)
         {
             // Same pattern as the customer and corporation filters, keyed on the contract's
             // StoreId. A storeId of 0 or less skips it, so every store is included.
-            query = queryContract.Join(queryStore, con => con.StoreId, s => s.Id, (con, s) => new { con, s })
+            query = query.Where(q => queryContract.Join(queryStore, con => con.StoreId, s => s.Id, (con, s) => new { con, s })
                 .Where(h => h.s.Id == storeId)
-                .Select(h => h.con).Join(query, cc => cc.ElevMaintenanceContractValueId, q => q.ElevMaintenanceContractValueId, (cc, q) => q);
+                .Select(h => h.con).Any(cc => cc.ElevMaintenanceContractValueId == q.ElevMaintenanceContractValueId));
         }
 
         #endregion
