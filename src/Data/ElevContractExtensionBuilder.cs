@@ -16,7 +16,7 @@ public class ElevContractExtensionBuilder : NopEntityBuilder<elev_contract_exten
     {
         // The unique constraint enforces one extension per contract; a second insert for the same
         // ContractId fails.
-        table.WithColumn(nameof(elev_contract_extension.ContractId)).AsInt32().Unique("ElevContractExtension_ContractId_Unique").ForeignKey<elev_contract>(cascade: System.Data.Rule.Cascade);
+        table.WithColumn(nameof(elev_contract_extension.ContractId)).AsInt32().Unique("ElevContractExtension_ContractId_Unique").ForeignKey<elev_contract>(onDelete: System.Data.Rule.Cascade);
     }
 
     #endregion

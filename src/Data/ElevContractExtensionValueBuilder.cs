@@ -17,8 +17,8 @@ public class ElevContractExtensionValueBuilder : NopEntityBuilder<elev_contracte
         // Deleting either the extension or the corporation removes the value row and, through the
         // next cascade, its installments.
         table
-            .WithColumn(nameof(elev_contractextension_value.ContractExtensionId)).AsInt32().ForeignKey<elev_contract_extension>(cascade: System.Data.Rule.Cascade)
-            .WithColumn(nameof(elev_contractextension_value.CorporateId)).AsInt32().ForeignKey<elev_corporation>(cascade: System.Data.Rule.Cascade);
+            .WithColumn(nameof(elev_contractextension_value.ContractExtensionId)).AsInt32().ForeignKey<elev_contract_extension>(onDelete: System.Data.Rule.Cascade)
+            .WithColumn(nameof(elev_contractextension_value.CorporateId)).AsInt32().ForeignKey<elev_corporation>(onDelete: System.Data.Rule.Cascade);
     }
 
     #endregion

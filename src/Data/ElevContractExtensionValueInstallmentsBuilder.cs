@@ -15,7 +15,7 @@ public class ElevContractExtensionValueInstallmentsBuilder : NopEntityBuilder<el
     public override void MapEntity(CreateTableExpressionBuilder table)
     {
         // Installments are deleted together with their extension value, so they never outlive it.
-        table.WithColumn(nameof(elev_contractextension_value_installments.ElevContractExtensionValueId)).AsInt32().ForeignKey<elev_contractextension_value>(cascade: System.Data.Rule.Cascade);
+        table.WithColumn(nameof(elev_contractextension_value_installments.ElevContractExtensionValueId)).AsInt32().ForeignKey<elev_contractextension_value>(onDelete: System.Data.Rule.Cascade);
     }
 
     #endregion

@@ -17,7 +17,7 @@ public class ElevCorporationBuilder : NopEntityBuilder<elev_corporation>
     {
         // Deleting the address cascades to the corporation and from there to its contracts,
         // notices and elevators.
-        table.WithColumn(nameof(elev_corporation.AddressId)).AsInt32().ForeignKey<Address>(cascade: System.Data.Rule.Cascade);
+        table.WithColumn(nameof(elev_corporation.AddressId)).AsInt32().ForeignKey<Address>(onDelete: System.Data.Rule.Cascade);
     }
 
     #endregion

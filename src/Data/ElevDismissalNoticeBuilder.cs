@@ -17,9 +17,9 @@ public class ElevDismissalNoticeBuilder : NopEntityBuilder<elev_dismissal_notice
         // detail rows.
         table.WithColumn("CorporationId")
             .AsInt32()
-            .ForeignKey<elev_corporation>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<elev_corporation>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("NoticeRequesterId")
             .AsInt32()
-            .ForeignKey<Customer>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<Customer>(onDelete: System.Data.Rule.Cascade);
     }
 }

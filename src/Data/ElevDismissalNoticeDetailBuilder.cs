@@ -17,9 +17,9 @@ public class ElevDismissalNoticeDetailBuilder : NopEntityBuilder<elev_dismissal_
         // shortens existing notices.
         table.WithColumn("ElevDismissalNoticeId")
             .AsInt32()
-            .ForeignKey<elev_dismissal_notice>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<elev_dismissal_notice>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade);
     }
 }

@@ -16,9 +16,9 @@ public class ElevGenCabinBuilder : NopEntityBuilder<elev_gen_cabin>
         // Deleting the product cascades here and then on to any elevator that uses this cabin.
         table.WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("ElevManufactureOfId")
             .AsInt32()
-            .ForeignKey<elev_manufacture_of>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<elev_manufacture_of>(onDelete: System.Data.Rule.Cascade);
     }
 }

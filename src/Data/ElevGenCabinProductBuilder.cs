@@ -16,9 +16,9 @@ public class ElevGenCabinProductBuilder : NopEntityBuilder<elev_gen_cabin_produc
         // A pair can be inserted twice because no unique key covers ProductId and ElevGenCabinId.
         table.WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("ElevGenCabinId")
             .AsInt32()
-            .ForeignKey<elev_gen_cabin>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<elev_gen_cabin>(onDelete: System.Data.Rule.Cascade);
     }
 }

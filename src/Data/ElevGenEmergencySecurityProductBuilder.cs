@@ -17,9 +17,9 @@ public class ElevGenEmergencySecurityProductBuilder : NopEntityBuilder<elev_gen_
         // No unique key covers the pair, so duplicate links are possible.
         table.WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("ElevGenEmergencySecurityId")
             .AsInt32()
-            .ForeignKey<elev_gen_emergency_security>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<elev_gen_emergency_security>(onDelete: System.Data.Rule.Cascade);
     }
 }

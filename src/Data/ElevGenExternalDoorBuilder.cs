@@ -17,9 +17,9 @@ public class ElevGenExternalDoorBuilder : NopEntityBuilder<elev_gen_external_doo
         // them.
         table.WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade)
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade)
             .WithColumn("ElevDoorTypeId")
             .AsInt32()
-            .ForeignKey<elev_door_type>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<elev_door_type>(onDelete: System.Data.Rule.Cascade);
     }
 }

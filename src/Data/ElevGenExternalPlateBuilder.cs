@@ -16,6 +16,6 @@ public class ElevGenExternalPlateBuilder : NopEntityBuilder<elev_gen_external_pl
         // Deleting the product removes the plate and cascades on to the elevators that use it.
         table.WithColumn("ProductId")
             .AsInt32()
-            .ForeignKey<Product>(cascade: System.Data.Rule.Cascade);
+            .ForeignKey<Product>(onDelete: System.Data.Rule.Cascade);
     }
 }

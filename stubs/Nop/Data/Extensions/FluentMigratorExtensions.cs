@@ -68,13 +68,6 @@ public static partial class FluentMigratorExtensions
         return column.ForeignKey(foreignKeyName, primaryTableName, primaryColumnName).OnDelete(onDelete);
     }
 
-    /// <summary>The same as ForeignKey&lt;TPrimary&gt;(onDelete: cascade), for calls that name the rule "cascade".</summary>
-    public static ICreateTableColumnOptionOrForeignKeyCascadeOrWithColumnSyntax ForeignKey<TPrimary>(
-        this ICreateTableColumnOptionOrWithColumnSyntax column, Rule cascade) where TPrimary : BaseEntity
-    {
-        return column.ForeignKey<TPrimary>(null, null, cascade);
-    }
-
     /// <summary>The entity's NopEntityBuilder among the loaded assemblies, or null when it has none.</summary>
     private static IEntityBuilder FindEntityBuilder(Type entityType)
     {
