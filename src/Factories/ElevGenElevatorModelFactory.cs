@@ -213,7 +213,7 @@ public class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
             model ??= elevGenElevator.ToModel<ElevGenElevatorModel>();
             // The product name is looked up every time an entity is given, even when the model was
             // passed in, and a missing product throws.
-            model.ProductName = (await _productService.GetProductByIdAsync(elevGenElevator.ProductId)).Name;
+            model.ProductName = (await _productService.GetProductByIdAsync(elevGenElevator.ProductId))?.Name;
 
             //set localized model configuration action
             localizedModelConfiguration = async (locale, languageId) =>

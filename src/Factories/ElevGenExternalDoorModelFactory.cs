@@ -139,9 +139,9 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     elevGenExternalDoorModel.Description= _htmlFormatter.FormatText(elevGenExternalDoor.Description, false, true, false, false, false, false);
                     // Lists show the linked product's name rather than its id. The product is
                     // fetched one id at a time, per row.
-                    elevGenExternalDoorModel.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId)).Name;
+                    elevGenExternalDoorModel.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId))?.Name;
                     // The door type name is resolved by id in the same way as the product name.
-                    elevGenExternalDoorModel.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId)).Name;
+                    elevGenExternalDoorModel.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId))?.Name;
 
                     return elevGenExternalDoorModel;
                 });
@@ -180,8 +180,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                 model.Name= elevGenExternalDoor.Name;
                 model.Description= elevGenExternalDoor.Description;
                 // Both linked names are looked up by id, just as they are for list rows.
-                model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId)).Name;
-                model.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId)).Name;
+                model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId))?.Name;
+                model.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId))?.Name;
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>

@@ -132,7 +132,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     var elevGenExternalPlateModel = elevGenExternalPlate.ToModel<ElevGenExternalPlateModel>();
 
                     //fill in additional values (not existing in the entity)
-                    elevGenExternalPlateModel.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalPlate.ProductId)).Name;
+                    elevGenExternalPlateModel.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalPlate.ProductId))?.Name;
 
                     return elevGenExternalPlateModel;
                 });
@@ -168,7 +168,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
 
                 // Unlike the door factory, plates resolve only the product name. Name and
                 // Description are not HTML-formatted here.
-                model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalPlate.ProductId)).Name;
+                model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalPlate.ProductId))?.Name;
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>

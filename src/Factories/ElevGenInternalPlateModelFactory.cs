@@ -108,7 +108,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
                     var elevGenInternalPlateModel = elevGenInternalPlate.ToModel<ElevGenInternalPlateModel>();
                     // The product lookup result is dereferenced directly, so each plate is
                     // expected to reference an existing product. One lookup is made per row.
-                    elevGenInternalPlateModel.ProductName = (await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId)).Name;
+                    elevGenInternalPlateModel.ProductName = (await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId))?.Name;
 
                     return elevGenInternalPlateModel;
                 });
@@ -170,7 +170,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
 
                 // The product name is not part of the entity, so it is looked up on every call,
                 // including a redisplay after a failed post.
-                model.ProductName = (await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId)).Name;
+                model.ProductName = (await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId))?.Name;
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
