@@ -42,6 +42,8 @@ public class NoticeTests
         fields["save"] = string.Empty;
         var signed = await customer.PostAsync("/Admin/ElevQuote/EditForCustomer", new FormUrlEncodedContent(fields));
         Assert.Equal(HttpStatusCode.Redirect, signed.StatusCode);
+        var signedAgain = await customer.PostAsync("/Admin/ElevQuote/EditForCustomer", new FormUrlEncodedContent(fields));
+        Assert.Equal(HttpStatusCode.Redirect, signedAgain.StatusCode);
 
         foreach (var member in new[] { "owner@ixtetia.local", "finance@ixtetia.local" })
         {
