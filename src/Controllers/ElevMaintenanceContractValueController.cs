@@ -179,11 +179,10 @@ public class ElevMaintenanceContractValueController : BaseAdminController
     {
         var elevMaintenanceContractValue = await _elevMaintenanceContractValueService.GetElevMaintenanceContractValueByIdAsync(elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId);
         var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id);
-        // The null-conditional yields an int? that the cast then converts to int. A contract value
-        // with no maintenance contract returns before the lookup.
+        // A contract value with no maintenance contract returns before the lookup.
         if (elevMaintenanceContract == null)
             return;
-        var customer = await _customerService.GetCustomerByIdAsync((int)elevMaintenanceContract?.CustomerId);
+        var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
 
         await _supportRequestsMessageService.SendNotifyCustomerThanksForPayMaintenanceInstalment(elevMaintenanceContractValueDetail, _localizationSettings.DefaultAdminLanguageId, customer);
     }
