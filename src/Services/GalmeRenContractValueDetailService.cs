@@ -66,7 +66,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
             DateTime? createdFromUtc = null, DateTime? createdToUtc = null, int customerId = 0, int storeId = 0, string searchText = null,
            int searchStageId = 0,int searchCorporationId=0, int pageIndex = 0, int pageSize = int.MaxValue, bool? overridePaidOrNot = null)
         {
-            var elevSkus = _galmeRenContractValueDetailRepository.Table;
+            var galmeRenContractValueDetails = _galmeRenContractValueDetailRepository.Table;
             var customers=_customerRepository.Table;
             var elevConracts=_elevContractRepository.Table;
             var elevCorporates=_elevCorporationRepository.Table;
@@ -74,47 +74,47 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
             // Both date bounds are inclusive. A "to" value at midnight excludes payments due later
             // that same day.
             if (createdFromUtc.HasValue)
-                elevSkus = elevSkus.Where(c => createdFromUtc.Value <= c.DueDate);
+                galmeRenContractValueDetails = galmeRenContractValueDetails.Where(c => createdFromUtc.Value <= c.DueDate);
 
             if (createdToUtc.HasValue)
-                elevSkus = elevSkus.Where(c => createdToUtc.Value >= c.DueDate);
+                galmeRenContractValueDetails = galmeRenContractValueDetails.Where(c => createdToUtc.Value >= c.DueDate);
 
             // Null leaves paid and unpaid rows alike; true or false keeps only that state.
             if (overridePaidOrNot.HasValue)
-                elevSkus = elevSkus.Where(pr => pr.PaidOff == overridePaidOrNot.Value);
+                galmeRenContractValueDetails = galmeRenContractValueDetails.Where(pr => pr.PaidOff == overridePaidOrNot.Value);
 
             if (searchStageId > 0)
-                elevSkus = elevSkus.Where(pr => pr.ElevStageId == searchStageId);
+                galmeRenContractValueDetails = galmeRenContractValueDetails.Where(pr => pr.ElevStageId == searchStageId);
 
             // Matches on either Name or PaymentCondition. An empty string applies no text filter.
             if (!String.IsNullOrEmpty(searchText))
-                elevSkus = elevSkus.Where(pr => pr.Name.Contains(searchText)||pr.PaymentCondition.Contains(searchText));
+                galmeRenContractValueDetails = galmeRenContractValueDetails.Where(pr => pr.Name.Contains(searchText)||pr.PaymentCondition.Contains(searchText));
 
             // Keeps only details whose GalmeRenContractValueId equals the GalmeRenContractValueId of
             // a contract owned by this customer, which narrows the query built so far. If several
             // contracts share one value id, each matching detail is still returned once.
             if(customerId > 0)
-                elevSkus=elevSkus.Where(q => (from con in elevConracts join c in customers on con.CustomerId equals c.Id where c.Id == customerId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
+                galmeRenContractValueDetails=galmeRenContractValueDetails.Where(q => (from con in elevConracts join c in customers on con.CustomerId equals c.Id where c.Id == customerId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
 
             // Applied after the customer filter, so both filters hold together: the detail must
             // belong to a contract of the given corporation too. A corporation with no contracts
             // yields an empty page.
             if(searchCorporationId>0)
-                elevSkus= elevSkus.Where(q => (from con in elevConracts join c in elevCorporates on con.CorporateId equals c.Id where c.Id == searchCorporationId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
+                galmeRenContractValueDetails= galmeRenContractValueDetails.Where(q => (from con in elevConracts join c in elevCorporates on con.CorporateId equals c.Id where c.Id == searchCorporationId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
 
             // The store filter narrows the same chain again. Zero or a negative id means "all
             // stores", like the other identifier filters.
             if(storeId>0)
-                elevSkus= elevSkus.Where(q => (from con in elevConracts join s in stores on con.StoreId equals s.Id where s.Id == storeId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
+                galmeRenContractValueDetails= galmeRenContractValueDetails.Where(q => (from con in elevConracts join s in stores on con.StoreId equals s.Id where s.Id == storeId select con).Any(cc => cc.GalmeRenContractValueId == q.GalmeRenContractValueId));
 
 
             // DueDate alone can tie, so Id is the secondary key that keeps paging stable. Without
             // it, rows with the same due date could move between pages from one request to the
             // next.
-            elevSkus=elevSkus.OrderByDescending(pr => pr.DueDate).ThenBy(pr => pr.Id);
+            galmeRenContractValueDetails=galmeRenContractValueDetails.OrderByDescending(pr => pr.DueDate).ThenBy(pr => pr.Id);
 
             // The default pageSize of int.MaxValue returns every match on page 0.
-            return await elevSkus.ToPagedListAsync(pageIndex, pageSize);
+            return await galmeRenContractValueDetails.ToPagedListAsync(pageIndex, pageSize);
         }
 
         /// <summary>
@@ -156,10 +156,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
             // Cached as one list under a single key. Changes made through Insert, Update or Delete
             // here don't clear that key, so the list may stay stale until the cache entry is
             // removed.
-            var elevSkus = _galmeRenContractValueDetailRepository.Table.OrderByDescending(sp=>sp.GalmeRenContractValueId);
+            var galmeRenContractValueDetails = _galmeRenContractValueDetailRepository.Table.OrderByDescending(sp=>sp.GalmeRenContractValueId);
 
             return await _staticCacheManager.GetAsync(_staticCacheManager.PrepareKeyForDefaultCache(IxtetiaCacheKeysDefaults.GalmeRenContractValueDetailAllCacheKey),
-                async () => await elevSkus.ToListAsync());
+                async () => await galmeRenContractValueDetails.ToListAsync());
         }
 
 
@@ -171,12 +171,12 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
         {
             // After the Where clause every row has the same GalmeRenContractValueId, so this
             // ordering doesn't fix the order of the rows.
-            var elevSkus = _galmeRenContractValueDetailRepository.Table.Where(sp=>sp.GalmeRenContractValueId==galmeRenContractValueId).OrderByDescending(sp => sp.GalmeRenContractValueId);
+            var galmeRenContractValueDetails = _galmeRenContractValueDetailRepository.Table.Where(sp=>sp.GalmeRenContractValueId==galmeRenContractValueId).OrderByDescending(sp => sp.GalmeRenContractValueId);
             // The key includes the value id, so each contract value is cached separately. For
             // example, ids 5 and 7 give two separate entries.
             var key=_staticCacheManager.PrepareKeyForDefaultCache(IxtetiaCacheKeysDefaults.GalmeRenContractValueDetailByGalmeRenContractValueCacheKey,galmeRenContractValueId);
             return await _staticCacheManager.GetAsync(key,
-                async () => await elevSkus.ToListAsync());
+                async () => await galmeRenContractValueDetails.ToListAsync());
         }
 
         /// <summary>
