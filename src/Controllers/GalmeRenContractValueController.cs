@@ -765,11 +765,10 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             if (ModelState.IsValid)
             {
                 var prevPictureId = galmeRenContractValueDetail.PictureId;
-                var storedPaidOff = galmeRenContractValueDetail.PaidOff == true;
-                galmeRenContractValueDetail = model.ToEntity(galmeRenContractValueDetail);
                 // The paid state is the one stored before this save. Both the PayOffDate
                 // stamp and the notifications below depend on this one captured value.
-                var originalPaidOff = storedPaidOff;
+                var originalPaidOff = galmeRenContractValueDetail.PaidOff == true;
+                galmeRenContractValueDetail = model.ToEntity(galmeRenContractValueDetail);
                 // Unlike EditInstalment, the pay-off date is set only on the first switch from
                 // unpaid to paid. Later saves keep the date already stored.
                 if (!originalPaidOff && model.PaidOff)
