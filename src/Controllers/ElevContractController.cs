@@ -385,9 +385,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 return RedirectToAction("List");
             
             var model = await _elevContractModelFactory.PrepareElevContractModelAsync(null, elevContract);
-            TempData["ApprovedByCustomer"] = model.ApprovedByCustomer;
-            TempData["ApprovedByOwner"] = model.ApprovedByOwner;
-            TempData["OriginalContractNumber"] = model.ContractNum;
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevContract/Edit.cshtml", model);
         }
         
@@ -479,7 +476,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 return  Redirect(Request.Headers["Referer"].ToString());
 
             var model = await _elevContractModelFactory.PrepareElevContractModelAsync(null, elevContract);
-            TempData["ApprovedByCustomer"] = model.ApprovedByCustomer;
             ViewBag.ReturnUrl = Request.Headers["Referer"].ToString();
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevContract/EditForCustomer.cshtml", model);
         }

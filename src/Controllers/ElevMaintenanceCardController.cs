@@ -868,7 +868,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             //prepare model
             var model = await _elevMaintenanceCardModelFactory.PrepareElevMaintenanceCardVisitsModelAsync(null, elevMaintenanceCard, elevMaintenanceCardVisit, false);
 
-            TempData["CustomerSignature"] = model.CustomerSignature;
             ViewBag.ReturnUrl = returnUrl;
 
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevMaintenanceCard/ElevMaintenanceCardVisitEditNoPopup.cshtml", model);

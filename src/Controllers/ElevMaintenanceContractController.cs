@@ -553,9 +553,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 return RedirectToAction("List");
             //prepare model
             var model = await _elevElevMaintenanceContractModelFactory.PrepareElevMaintenanceContractModelAsync(null, elevMaintenanceContract);
-            TempData["ApprovedByCustomer"] = model.ApprovedByCustomer;
-            TempData["ApprovedByOwner"] = model.ApprovedByOwner;
-            TempData["OriginalContractNumber"] = model.MaintenanceContractNum;
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevMaintenanceContract/Edit.cshtml", model);
         }
 
@@ -633,7 +630,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 return Redirect(Request.Headers["Referer"].ToString());
             //prepare model
             var model = await _elevElevMaintenanceContractModelFactory.PrepareElevMaintenanceContractModelAsync(null, elevMaintenanceContract);
-            TempData["ApprovedByCustomer"] = model.ApprovedByCustomer;
             ViewBag.ReturnUrl = Request.Headers["Referer"].ToString();
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevMaintenanceContract/EditForCustomer.cshtml", model);
         }

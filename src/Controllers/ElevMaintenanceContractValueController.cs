@@ -561,8 +561,6 @@ public class ElevMaintenanceContractValueController : BaseAdminController
             return RedirectToAction("ListPayments");
 
         var model = await _elevMaintenanceContractValueModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(null, elevMaintenanceContractValue, elevMaintenanceContractValueDetail, false);
-        //consider for sending email
-        TempData["paidOff"] = model.PaidOff;
         return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevMaintenanceContractValue/EditInstalment.cshtml", model);
     }
 
@@ -646,8 +644,6 @@ public class ElevMaintenanceContractValueController : BaseAdminController
             return RedirectToReturnUrl(Request.Headers["Referer"].ToString());
 
         var model = await _elevMaintenanceContractValueModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(null, elevMaintenanceContractValue, elevMaintenanceContractValueDetail, false);
-        //consider for sending email
-        TempData["paidOff"] = model.PaidOff;
         ViewBag.ReturnUrl = Request.Headers["Referer"].ToString();
         return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevMaintenanceContractValue/EditInstalmentNoPopup.cshtml", model);
     }

@@ -428,9 +428,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             //prepare model
             var model = await _elevQuoteModelFactory.PrepareElevQuoteModelAsync(null, elevQuote,false);
             
-            TempData["ApprovedByCustomer"] = model.ApprovedByCustomer;
-            TempData["ApprovedByOwner"] = model.ApprovedByOwner;
-            TempData["OriginalQuoteNumber"] = model.QuoteId;
             
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevQuote/Edit.cshtml", model);
         }
@@ -507,7 +504,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
             //prepare model
             var model = await _elevQuoteModelFactory.PrepareElevQuoteModelAsync(null, elevQuote,false);
             
-            TempData["ApprovedByCustomer"] = model.ApprovedByCustomer;
             
             ViewBag.ReturnUrl = Request.Headers["Referer"].ToString();
 

@@ -273,9 +273,6 @@ public class ElevReceiptReportController : BaseAdminController
 
         //prepare model
         var elevReceiptReportModel = await _elevReceiptReportModelFactory.PrepareElevReceiptReportModelAsync(null, elevReceiptReport);
-        //For let nop knows whether the signoff change is coming from owner or customer
-        TempData["ApprovedByCustomer"] = elevReceiptReportModel.ApprovedByCustomer;
-        TempData["ApprovedByOwner"] = elevReceiptReportModel.ApprovedByOwner;
         return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevReceiptReport/Edit.cshtml", elevReceiptReportModel);
     }
 
@@ -349,8 +346,6 @@ public class ElevReceiptReportController : BaseAdminController
 
         //prepare model
         var elevReceiptReportModel = await _elevReceiptReportModelFactory.PrepareElevReceiptReportModelAsync(null, elevReceiptReport);
-        //For let nop knows whether the signoff change is coming from owner or customer
-        TempData["ApprovedByCustomer"] = elevReceiptReportModel.ApprovedByCustomer;
         ViewBag.ReturnUrl = Request.Headers["Referer"].ToString();
         return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/ElevReceiptReport/EditForCustomer.cshtml", elevReceiptReportModel);
     }

@@ -644,8 +644,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             //prepare model
             var model = await _galmeRenContractValueModelFactory.PrepareGalmeRenContractValueDetailModelAsync(null, galmeRenContractValue, galmeRenContractValueDetail, false);
-            // This stores the paid state the form was opened with.
-            TempData["paidOff"] = model.PaidOff;
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/GalmeRenContractValue/EditInstalment.cshtml", model);
         }
 
@@ -737,8 +735,6 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
             //prepare model
             var model = await _galmeRenContractValueModelFactory.PrepareGalmeRenContractValueDetailModelAsync(null, galmeRenContractValue, galmeRenContractValueDetail, false);
-            // This stores the paid state the form was opened with.
-            TempData["paidOff"] = model.PaidOff;
             // The Referer header is carried in the form as ReturnUrl, so the POST can send staff
             // back to the page they came from.
             ViewBag.ReturnUrl = Request.Headers["Referer"].ToString();
