@@ -130,7 +130,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Factories
             // receives every cabin whose title matches and no cabin wall shape filter is applied.
             var elevGenCabins = await _elevGenCabinService.GetAllElevGenCabinsAsync(
                 title: searchModel.SearchTitle,
-                pageSize: int.MaxValue
+                pageIndex: searchModel.Page - 1,
+                pageSize: searchModel.PageSize
             );
 
             var model = await new ElevGenCabinListModel().PrepareToGridAsync(searchModel, elevGenCabins, () =>

@@ -189,7 +189,9 @@ public class ElevStatusReportModelFactory : IElevStatusReportModelFactory
             createdOnToUtc: createdOnToValue,
             isWarrentyElevator: searchModel.IsWarrentyElevatorId == 0 ? null : searchModel.IsWarrentyElevatorId == 1, 
             isMaintenanceElevator: searchModel.IsMaintenanceElevatorId == 0 ? null : searchModel.IsMaintenanceElevatorId == 1, 
-            isNewElevator: searchModel.IsNewElevatorId == 0 ? null : searchModel.IsNewElevatorId == 1
+            isNewElevator: searchModel.IsNewElevatorId == 0 ? null : searchModel.IsNewElevatorId == 1,
+            pageIndex: searchModel.Page - 1,
+            pageSize: searchModel.PageSize
         );
         
         //prepare list model
