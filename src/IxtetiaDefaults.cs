@@ -290,7 +290,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia
         /// <summary>
         /// Gets ElevStageType elevStageTypes list cache key
         /// </summary>
-        public static CacheKey ElevStageTypesListKey => new CacheKey("Plugin.WelleNor.Ixtetia.elevStageTypes.list-{0}", ElevStageTypesListPrefixCacheKey);
+        public static CacheKey ElevStageTypesListKey => new CacheKey("Plugin.WelleNor.Ixtetia.elevStageType.list-{0}", ElevStageTypesListPrefixCacheKey);
         /// <summary>
         /// Gets a key pattern to clear cache ElevStageType elevStageTypes
         /// </summary>
@@ -299,7 +299,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia
         /// <summary>
         /// Gets ElevStopType elevStopTypes list cache key
         /// </summary>
-        public static CacheKey ElevStopTypesListKey => new CacheKey("Plugin.WelleNor.Ixtetia.elevStopTypes.list-{0}", ElevStopTypesListPrefixCacheKey);
+        public static CacheKey ElevStopTypesListKey => new CacheKey("Plugin.WelleNor.Ixtetia.elevStopType.list-{0}", ElevStopTypesListPrefixCacheKey);
         /// <summary>
         /// Gets a key pattern to clear cache ElevStopType elevStopTypes
         /// </summary>
@@ -308,7 +308,7 @@ namespace Nop.Plugin.FenriNia.Ixtetia
         /// <summary>
         /// Gets ElevDoorType elevDoorTypeTypes list cache key
         /// </summary>
-        public static CacheKey ElevDoorTypeTypesListKey => new CacheKey("Plugin.WelleNor.Ixtetia.elevDoorTypeTypes.list-{0}", ElevDoorTypesListPrefixCacheKey);
+        public static CacheKey ElevDoorTypeTypesListKey => new CacheKey("Plugin.WelleNor.Ixtetia.elevDoorTypeType.list-{0}", ElevDoorTypesListPrefixCacheKey);
         /// <summary>
         /// Gets a key pattern to clear cache ElevDoorType elevDoorTypeTypes
         /// </summary>
