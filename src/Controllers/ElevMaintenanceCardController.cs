@@ -409,8 +409,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
                     customerId = customer.Id;
 
-                    //default password
-                    var password = "123456";
+                    //a random password of its own for each customer
+                    var password = CommonHelper.GenerateRandomDigitCode(20);
                     password = _encryptionService.EncryptText(password);
 
                     //save passwords
@@ -549,8 +549,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
 
                     customerId = customer.Id;
 
-                    //default password
-                    var password = "123456";
+                    //a random password of its own for each customer
+                    var password = CommonHelper.GenerateRandomDigitCode(20);
                     password = _encryptionService.EncryptText(password);
 
                     //save passwords

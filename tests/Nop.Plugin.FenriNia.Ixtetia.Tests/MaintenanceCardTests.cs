@@ -40,4 +40,25 @@ public class MaintenanceCardTests
         Assert.Equal("1:0", await _host.ScalarAsync(string.Format(STATE_SQL, quickCustomerId)));
         Assert.Equal(0L, Convert.ToInt64(await _host.ScalarAsync($"SELECT COUNT(*) FROM elev_maintenance_card WHERE Id IN ({freeCardId}, {quickCardId})")));
     }
+
+    [Fact]
+    public async Task EachQuickCardCustomerGetsAPasswordOfItsOwn()
+    {
+        var admin = await _host.SignInAsync(Installation.AdministratorEmail);
+        var freeCardId = await _host.InsertRowAsync("elev_maintenance_card", new Dictionary<string, object> { ["FreeMaintenanceType"] = true });
+        foreach (var (action, n) in new[] { ("Create", 1), ($"Edit/{freeCardId}", 2) })
+        {
+            var saved = await admin.PostAsync($"/Admin/ElevMaintenanceCard/{action}", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["Id"] = action == "Create" ? "0" : $"{freeCardId}", ["Name"] = $"Card {n}", ["QuickMaintenanceType"] = "true", ["MaintenanceManagerId"] = "1",
+                ["TechnianId"] = "1", ["ElevatorNum"] = $"E{n}", ["MaintenanceStartDateUtc"] = "2026-12-01", ["MaintenanceEndDateUtc"] = "2027-12-01",
+                ["CustomerFirstName"] = "Quick", ["CustomerFamilyName"] = $"Owner{n}", ["CustomerEmail"] = $"quick{n}@ixtetia.local",
+                ["CustomerMobile"] = "0555", ["Address1"] = "1 Road", ["Latitude"] = "24.5", ["Longitude"] = "46.5", ["save"] = string.Empty
+            }));
+            Assert.Equal(HttpStatusCode.Redirect, saved.StatusCode);
+        }
+
+        Assert.Equal(2L, Convert.ToInt64(await _host.ScalarAsync(
+            "SELECT COUNT(DISTINCT p.Password) FROM CustomerPassword p JOIN Customer c ON c.Id = p.CustomerId WHERE c.Email IN ('quick1@ixtetia.local', 'quick2@ixtetia.local')")));
+    }
 }
