@@ -11,15 +11,20 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
     public class ImportController : BaseAdminController
     {
         private readonly ICustomerImportService _customerImportService;
+        private readonly IPermissionService _permissionService;
 
-        public ImportController(ICustomerImportService customerImportService)
+        public ImportController(ICustomerImportService customerImportService, IPermissionService permissionService)
         {
             _customerImportService = customerImportService;
+            _permissionService = permissionService;
         }
 
         [HttpGet]
-        public IActionResult ImportSetting()
+        public async Task<IActionResult> ImportSetting()
         {
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
+                return AccessDeniedView();
+
             var model = new ImportSettingsModel();
             return View("~/Plugins/FenriNia.Ixtetia/Views/Admin/Import/ImportSetting.cshtml", model);
         }
@@ -28,6 +33,9 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
         [HttpPost]
         public async Task<IActionResult> UploadFile(IFormFile file, ImportSettingsModel settings)
         {
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
+                return AccessDeniedView();
+
             if (file == null || file.Length == 0)
             {
                 ModelState.AddModelError("File", "Please upload a valid file.");

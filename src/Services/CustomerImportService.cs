@@ -157,8 +157,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Services
 
 
                 // CustomerRoles must be a comma-separated list of numeric role ids, for example
-                // "1,3". An empty cell yields one empty entry, and int.Parse then throws.
-                var roles = data.CustomerRoles.Split(',');
+                // "1,3". Empty entries, as from an empty cell, are skipped.
+                var roles = data.CustomerRoles.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                 foreach (var role in roles)
                 {
 

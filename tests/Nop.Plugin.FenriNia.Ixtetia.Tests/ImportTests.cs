@@ -71,4 +71,23 @@ public class ImportTests
         Assert.Equal(2L, Convert.ToInt64(await _host.ScalarAsync(
             $"SELECT COUNT(*) FROM CustomerCustomerRoleMapping m JOIN Customer c ON c.Id = m.CustomerId WHERE c.Email = 'imp3@import.test'")));
     }
+
+    [Fact]
+    public async Task UploadNeedsTheGeneralEntriesPermissionAndTakesARowWithNoRoles()
+    {
+        var guids = Enumerable.Range(0, 2).Select(_ => Guid.NewGuid()).ToArray();
+        var sheet = Sheet(new[]
+        {
+            new object[] { guids[0].ToString(), "imp4", "imp4@import.test", false, true, false, "pw4", 0, "", "Dan", "Dale", "D Co", "Kent", "Deal", "4 Road", "D4", "0401", "0402" },
+            new object[] { guids[1].ToString(), "imp5", "imp5@import.test", false, true, false, "pw5", 0, "", "Eve", "Eden", "E Co", "Kent", "Ely", "5 Road", "E5", "0501", "0502" }
+        });
+        var customers = $"SELECT COUNT(*) FROM Customer WHERE CustomerGuid IN ('{string.Join("','", guids)}')";
+
+        await (await _host.SignInAsync(Installation.RegisteredCustomerEmail)).PostAsync("/Admin/Import/UploadFile", Upload(sheet));
+        Assert.Equal(0L, Convert.ToInt64(await _host.ScalarAsync(customers)));
+
+        var response = await (await _host.SignInAsync(Installation.AdministratorEmail)).PostAsync("/Admin/Import/UploadFile", Upload(sheet));
+        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+        Assert.Equal(2L, Convert.ToInt64(await _host.ScalarAsync(customers)));
+    }
 }
