@@ -500,9 +500,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 if (elevContract.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
                     return AccessDeniedView();
 
-                model.ApprovedByOwner = elevContract.ApprovedByOwner;
                 var originalApprovedByCustomer = elevContract.ApprovedByCustomer;
-                elevContract = model.ToEntity(elevContract);
+                elevContract.ApprovedByCustomer = model.ApprovedByCustomer;
                 await _elevContractService.UpdateElevContractAsync(elevContract);
 
                 // Check what's going on based on checkboxes checked

@@ -650,10 +650,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 if (elevMaintenanceContract.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
                     return AccessDeniedView();
 
-                model.ApprovedByOwner = elevMaintenanceContract.ApprovedByOwner;
-                model.CustomerId = elevMaintenanceContract.CustomerId;
                 var originalApprovedByCustomer = elevMaintenanceContract.ApprovedByCustomer;
-                elevMaintenanceContract = model.ToEntity(elevMaintenanceContract);
+                elevMaintenanceContract.ApprovedByCustomer = model.ApprovedByCustomer;
                 await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);
 
                 if (!originalApprovedByCustomer && model.ApprovedByCustomer)

@@ -528,10 +528,8 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Controllers
                 if (elevQuote.CustomerId != currentCustomer.Id && !await _customerService.IsAdminAsync(currentCustomer))
                     return AccessDeniedView();
 
-                model.ApprovedByOwner = elevQuote.ApprovedByOwner;
-                model.CustomerId = elevQuote.CustomerId;
                 var approvedByCustomer = elevQuote.ApprovedByCustomer;
-                elevQuote = model.ToEntity(elevQuote);
+                elevQuote.ApprovedByCustomer = model.ApprovedByCustomer;
                 await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
                 
                 // Notify Owner LevQuote

@@ -371,11 +371,7 @@ public class ElevReceiptReportController : BaseAdminController
                 return AccessDeniedView();
 
             var originalApprovedByCustomer = elevReceiptReport.ApprovedByCustomer;
-            var originalCustomerId = elevReceiptReport.CustomerId;
-            model.ApprovedByOwner = elevReceiptReport.ApprovedByOwner;
-            model.ContractId = elevReceiptReport.ContractId;
-            elevReceiptReport = model.ToEntity(elevReceiptReport);
-            elevReceiptReport.CustomerId = originalCustomerId;
+            elevReceiptReport.ApprovedByCustomer = model.ApprovedByCustomer;
             await _elevReceiptReportService.UpdateElevReceiptReportAsync(elevReceiptReport);
             //Send Email when Customer Sign Off for the first time
             if (!originalApprovedByCustomer && model.ApprovedByCustomer)

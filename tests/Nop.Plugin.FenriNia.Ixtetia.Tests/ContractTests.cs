@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using Nop.Host;
 
 namespace Nop.Plugin.FenriNia.Ixtetia.Tests;
@@ -39,5 +40,37 @@ public class ContractTests
         Assert.Equal(HttpStatusCode.Redirect, saved.StatusCode);
 
         Assert.Contains("value=\"7002\"", await admin.GetStringAsync("/Admin/ElevContract/Create"));
+    }
+
+    [Fact]
+    public async Task CustomerSignOffSetsOnlyTheApproval()
+    {
+        var customerId = Convert.ToInt32(await _host.ScalarAsync($"SELECT Id FROM Customer WHERE Email = '{Installation.RegisteredCustomerEmail}'"));
+        var contractId = await _host.InsertRowAsync("elev_contract", new Dictionary<string, object> { ["ContractNum"] = "8100", ["Title"] = "Tower", ["CustomerId"] = customerId, ["StoreId"] = 1 });
+        var maintenanceContractId = await _host.InsertRowAsync("elev_maintenance_contract", new Dictionary<string, object>
+        {
+            ["MaintenanceContractNum"] = "3100", ["Title"] = "Tower", ["CustomerId"] = customerId, ["StoreId"] = 1, ["ElevTypeId"] = 1, ["CorporateId"] = 1,
+            ["MaintenanceContractDateUtc"] = DateTime.UtcNow, ["MaintenanceContractStartDateUtc"] = DateTime.UtcNow, ["MaintenanceContractEndDateUtc"] = DateTime.UtcNow.AddYears(1)
+        });
+        var quoteId = await _host.InsertRowAsync("elev_quote", new Dictionary<string, object> { ["QuoteId"] = "Q-8100", ["Title"] = "Tower", ["CustomerId"] = customerId, ["StoreId"] = 1, ["QouteStartDateUtc"] = DateTime.UtcNow, ["QouteEndDateUtc"] = DateTime.UtcNow });
+        var reportId = await _host.InsertRowAsync("elev_receipt_report", new Dictionary<string, object>
+        {
+            ["Title"] = "Tower", ["ReportDateUtc"] = DateTime.UtcNow, ["ContractId"] = contractId, ["ElevGenElevatorId"] = await _host.InsertRowAsync("elev_gen_elevator", new Dictionary<string, object>()),
+            ["CustomerId"] = customerId, ["CustomerRepresentativeId"] = customerId, ["EnterpriseRepresentativeId"] = customerId
+        });
+        var customer = await _host.SignInAsync(Installation.RegisteredCustomerEmail);
+
+        foreach (var (controller, table, id) in new[] { ("ElevContract", "elev_contract", contractId), ("ElevMaintenanceContract", "elev_maintenance_contract", maintenanceContractId),
+            ("ElevQuote", "elev_quote", quoteId), ("ElevReceiptReport", "elev_receipt_report", reportId) })
+        {
+            var page = await customer.GetStringAsync($"/Admin/{controller}/EditForCustomer/{id}");
+            var fields = Regex.Matches(page, "<input (?![^>]*type=\"checkbox\")[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"")
+                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
+            fields["Title"] = "Cottage";
+            fields["ApprovedByCustomer"] = "true";
+            fields["ReturnUrl"] = "/";
+            Assert.Equal(HttpStatusCode.Redirect, (await customer.PostAsync($"/Admin/{controller}/EditForCustomer", new FormUrlEncodedContent(fields))).StatusCode);
+            Assert.Equal("Tower:1", await _host.ScalarAsync($"SELECT CONCAT(Title, ':', ApprovedByCustomer) FROM {table} WHERE Id = {id}"));
+        }
     }
 }
