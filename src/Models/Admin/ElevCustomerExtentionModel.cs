@@ -17,9 +17,9 @@ namespace Nop.Plugin.FenriNia.Ixtetia.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.elev_maintenance_contract.CustomerIdentity")]
         public int CustomerID { get; set; }
         [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.CustomerExtension.CustomerMobile")]
-        public int CustomerMobile { get; set; }
+        public string CustomerMobile { get; set; }
         [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.CustomerExtension.CustomerLandLine")]
-        public int CustomerLandLine { get; set; }
+        public string CustomerLandLine { get; set; }
         [NopResourceDisplayName("Plugins.FenriNia.Ixtetia.Admin.CustomerExtension.EmployeeID")]
         public int EmployeeID { get; set; }
         /// <summary>
